@@ -4,7 +4,7 @@ using System.Text;
 
 namespace Com.Lanmevan.MobileQL.Entities.DataModels.Accounts
 {
-    public class SMSVerificationCodeDataObject
+    public class SMSVerificationCodeDataObject : Com.Lanmevan.Foundation.Types.DataObject
     {
         public const int RENEWABLE_INTERVAL_SECONDS = 60;
         public const string PURPOSE_REGISTER = "REGISTER";
@@ -83,13 +83,13 @@ namespace Com.Lanmevan.MobileQL.Entities.DataModels.Accounts
         public static SMSVerificationCodeDataObject Renew(SMSVerificationCodeDataObject data)
         {
             DateTime now = DateTime.Now;
-            data.ExpiryTime = now.AddMinutes(20);
-            data.VerificationCode = RandomVerificationCode(4);
-
             if (data.ExpiryTime < now && data.RenewableTime < now)
                 data.RenewCount = 0;
             else
                 data.RenewCount++;
+
+            data.ExpiryTime = now.AddMinutes(20);
+            data.VerificationCode = RandomVerificationCode(4);
 
             // The cooldown grows by ten intervals for every five renewals. RenewCount 0 to 4 gives
             // 60 s, 5 to 9 gives 660 s, and 10 to 14 gives 1260 s. Integer division makes these

@@ -19,6 +19,11 @@ namespace Com.Lanmevan.Foundation.BaseTypes.Enums
         /// <summary>
         /// 个人拥有者
         /// </summary>
-        PrivateOwner =2
+        PrivateOwner =2,
+
+        /// <summary>
+        /// 发布者
+        /// </summary>
+        Publisher = 3
     }
 }
