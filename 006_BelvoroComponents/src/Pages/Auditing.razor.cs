@@ -242,7 +242,7 @@ public class Auditing : StoreRoot
                     AccessToken = StoreUser.accessToken,
                     WorkspaceCode = StoreUser.workspaceCode,
                     UserCode = StoreUser.userCode,
-                    Orientation = AIContentTextDetectionOrientation.Root,
+                    Orientation = AIContentTextDetectionOrientation.Request,
                     TextType = textType,
                     Text = input
                 });
@@ -254,7 +254,7 @@ public class Auditing : StoreRoot
 
                     // Only the first result's status decides between the flagged message and the
                     // clear message.
-                    if (response.Results[0].Status == AIContentTextDetectionStatus.Denied)
+                    if (response.Results[0].Status == AIContentTextDetectionStatus.Block)
                     {
 
                         // Every result is listed, not only the denied ones. Each entry is its

@@ -412,7 +412,7 @@ namespace Belvoro.Components.Pages
                         string productJSON = await JS.InvokeAsync<string>("getLocalStorage", "zalvetro");
                         if (!string.IsNullOrEmpty(productJSON))
                         {
-                            StoreZalvetro = System.Text.Json.JsonSerializer.Deserialize<Zalvetro>(productJSON);
+                            StoreZalvetro = System.Text.Json.JsonSerializer.Deserialize<Belvoro.store.Zalvetro>(productJSON);
                         }
                         nav.NavigateTo("/Anychat",false,false);
                     }).Catch(() =>

@@ -10,7 +10,7 @@ using Com.Lanmevan.PosterBench.LibraryService;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using Microsoft.Maui.Media;
-using Belvoro.Components.Pages.Login;
+using static Belvoro.Components.Pages.Login;
 using System;
 using System.Drawing;
 using System.Threading;
@@ -33,7 +33,7 @@ namespace Belvoro.store
 
 	public static class StabilityAIStableDiffusionXLExtension
 	{
-		public static Size GetPreferredScaleSize(Size currentSize)
+		public static Size GetPreferredScaleSize(this Size currentSize)
 		{
 			// The height/width ratio picks a fixed target width from the bands below; the height
 			// is then scaled from it.
@@ -90,7 +90,7 @@ namespace Belvoro.store
 		/// pair instead of keeping the aspect ratio. For example, a ratio of 1.5 gives 832x1216.
 		/// Anything wider than a ratio of 0.5714 falls through to 1536x640.
 		/// </summary>
-		public static Size GetPreferredSize(Size currentSize)
+		public static Size GetPreferredSize(this Size currentSize)
 		{
 			var ratio = (float)currentSize.Height / currentSize.Width;
 			if (ratio >= 2.4)

@@ -375,14 +375,14 @@ namespace Belvoro.Components.Pages.Components
                             AdditionalContentDetection = [],
                             CatalogId = StoreZalvetro.catalogId,
                             ClientId = null,
-                            MessageId = (int)item.Response.MessageId
+                            MessageId = (Guid)item.Response.MessageId
                         }).Result;
                         // An empty content type counts as "no image": nothing is written and no
                         // message is shown.
                         if (!string.IsNullOrEmpty(result.ContentType))
                         {
 
-                            downloadImage(result, (int)item.Response.MessageId);
+                            downloadImage(result, (Guid)item.Response.MessageId);
                             NotificationService?.Notify(new NotificationMessage()
                             {
                                 Style = "word-wrap: break-word;overflow: hidden;",

@@ -1,14 +1,9 @@
 using System.Security.Claims;
-using Leayal;
 using Microsoft.AspNetCore.Components;
 using Radzen;
 using Radzen.Blazor;
-using Belvoro.Layout;
-using Belvoro.Models;
-using Belvoro.Services;
 using static System.Net.WebRequestMethods;
 using Microsoft.JSInterop;
-using Leayal.MobileQL;
 
 namespace Belvoro.Components.Pages.PersonalCenter
 {

@@ -1,6 +1,4 @@
 using System.Net.Http.Json;
-using Leayal.Localization;
-using Leayal.Localization.Get;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;

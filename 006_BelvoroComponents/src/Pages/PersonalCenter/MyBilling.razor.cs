@@ -418,7 +418,7 @@ namespace Belvoro.Components.Pages.PersonalCenter
                     // m_Orders instead of being filled in place, so the data list receives a new
                     // Data reference.
                     m_Orders = response.Orders
-                                                                        .Where(m => m.PayState == Com.Lanmevan.Foundation.BaseTypes.Enums.PayState.Completed)
+                                                                        .Where(m => m.PayState == Com.Lanmevan.Foundation.BaseTypes.Enums.PayState.Paid)
                                                                         .OrderByDescending(x => x.created_time).ToArray();
 
                     // This runs off the renderer's dispatcher, so StateHasChanged must be

@@ -322,7 +322,7 @@ namespace Belvoro.Components.Pages.Zalvetro
                         BitDepth = PngBitDepth.Bit8,
                         CompressionLevel = PngCompressionLevel.BestCompression,
                         TextCompressionThreshold = 0,
-                        SkipMetadata = true,
+                        IgnoreMetadata = true,
                     };
 
                     await source.SaveAsPngAsync(memStream, encoder);

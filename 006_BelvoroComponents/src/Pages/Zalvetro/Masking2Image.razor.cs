@@ -8,7 +8,6 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using Radzen;
 using Radzen.Blazor;
-using Belvoro.components.chat;
 using Belvoro.Components.Pages.Components;
 using Belvoro.store;
 using SixLabors.ImageSharp;
@@ -281,7 +280,7 @@ namespace Belvoro.Components.Pages.Zalvetro
                             BitDepth = PngBitDepth.Bit8,
                             CompressionLevel = PngCompressionLevel.BestCompression,
                             TextCompressionThreshold = 0,
-                            SkipMetadata = true,
+                            IgnoreMetadata = true,
                         };
                         await img.SaveAsPngAsync(result, pngEncoder);
                         FImageBuffer = result.ToArray();

@@ -9,7 +9,6 @@ using Radzen;
 using Radzen.Blazor;
 using Radzen.Blazor.Rendering;
 using Belvoro.common;
-using Belvoro.Components.Common;
 using Belvoro.Components.Pages.Components;
 using Belvoro.store;
 using System.Net.Http.Json;

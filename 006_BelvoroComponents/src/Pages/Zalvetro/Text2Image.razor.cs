@@ -2,7 +2,6 @@ using Com.Lanmevan.GraphQL.Entities;
 using Com.Lanmevan.MobileQL.Entities.DataModels.AIAnyimages;
 using Com.Lanmevan.MobileQL.Entities.Protocols.AIAnychats;
 using Com.Lanmevan.MobileQL.Entities.Protocols.AIAnyimages;
-using Com.Lanmevan.MobileQL.Entities.Protocols.AIAnyvideos;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Routing;
