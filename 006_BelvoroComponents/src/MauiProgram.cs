@@ -19,6 +19,8 @@ namespace Belvoro
         public static WebApplication CreateMauiApp(string[] args)
         {
             var builder = WebApplication.CreateBuilder(args);
+            // Serves the packages' files (Radzen's css and js) from the build output too.
+            builder.WebHost.UseStaticWebAssets();
             builder.Services.AddRazorComponents().AddInteractiveServerComponents();
             RegisterServices(builder.Services);
             // The MobileQL service the client calls (section "MobileQL": Host, Port, Schema, DefaultAreaName).
