@@ -77,7 +77,7 @@ public class MobileQLSdkClientTests : IClassFixture<MobileQLSdkClientTests.Serve
         Assert.Equal(404, (await Client.RegenerateResetPasswordTokenAsync(new RenewUserTokenJsonRequest { PhoneNumber = "+8600000" })).StatusCode);
         Assert.Equal(200, (await Client.RegenerateResetPasswordTokenAsync(new RenewUserTokenJsonRequest { PhoneNumber = phone, Purpose = "VerificationCode" })).StatusCode);
         Assert.Equal(400, (await Client.ResetPasswordWithMobileAsync(new ResetPasswordJsonRequest { PhoneNumber = phone, Password = "new1", Token = "0" })).StatusCode);
-        var reset = await Client.ResetPasswordWithMobileAsync(new ResetPasswordJsonRequest { PhoneNumber = phone, Password = "new1", Token = m_Server.LastCode(phone) });
+        var reset = await Client.ResetPasswordWithMobileAsync(new ResetPasswordJsonRequest { PhoneNumber = phone, Password = "new1", Token = m_Server.LastCode(phone, "FORGET_PASSWORD") });
         Assert.Equal(200, reset.StatusCode);
         Assert.Equal(200, (await Client.SigninWithSSOAsync(new PasswordTokenJsonRequest { Email = phone, Password = "new1" })).StatusCode);
         Assert.Equal(401, (await Client.SigninWithSSOAsync(new PasswordTokenJsonRequest { Email = phone, Password = "secret1" })).StatusCode);

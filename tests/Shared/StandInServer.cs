@@ -28,9 +28,9 @@ public sealed class StandInServer : IAsyncDisposable
         Client = new MobileQLSdkClient(new Factory(), new ErrorCodeResource(), Option);
     }
 
-    /// <summary>The last SMS code the stand-in printed for that phone.</summary>
-    public string LastCode(string phone)
-        => Regex.Matches(m_Console.ToString(), $@"SMS to {Regex.Escape(phone)} \(\w+\): (\d+)").Last().Groups[1].Value;
+    /// <summary>The last SMS code the stand-in printed for that phone and purpose.</summary>
+    public string LastCode(string phone, string purpose = "REGISTER")
+        => Regex.Matches(m_Console.ToString(), $@"SMS to {Regex.Escape(phone)} \({purpose}\): (\d+)").Last().Groups[1].Value;
 
     /// <summary>Registers a phone with an SMS code and signs in.</summary>
     public PasswordTokenJsonResponse SignUp(string phone, string password = "secret1")
