@@ -22,12 +22,16 @@ public class LoginTests : AppTestContext
         => cut.FindAll("button").Last(b => b.TextContent.Trim() == text);
 
     private static void SwitchTo(IRenderedComponent<IndependenceLayout> cut, string form)
-        => cut.FindAll("span").First(s => s.TextContent == form).Click();
+    {
+        cut.FindAll("span").First(s => s.TextContent == form).Click();
+        cut.WaitForElement("input[name=Address1]", Wait);
+    }
 
     private IRenderedComponent<IndependenceLayout> RenderForm()
     {
         Page.Storage["firstStart"] = "firstStart";
         var cut = RenderLogin();
+        Eventually(() => Assert.True(Page.WasCalled("getPageWidth")));
         cut.WaitForElement("input[name=phoneNumber]", Wait);
         return cut;
     }
