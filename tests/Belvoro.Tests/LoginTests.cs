@@ -82,10 +82,11 @@ public class LoginTests : AppTestContext
         cut.Find("input[name=phoneNumber]").Change("13900000003");
         Button(cut, "获取").Click();
         cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("button"), b => b.TextContent.Trim().StartsWith("获取") && b.HasAttribute("disabled")), Wait);
-        cut.Find("input[name=Address1]").Change(Server.LastCode("+8613900000003"));
-        cut.Find("input[name=pwd]").Change("secret3");
-        cut.Find("input[name=pwd2]").Change("secret3");
-        Button(cut, "注册").Click();
+        // The countdown re-renders the form every second: each step is retried on a fresh element.
+        Eventually(() => cut.Find("input[name=Address1]").Change(Server.LastCode("+8613900000003")));
+        Eventually(() => cut.Find("input[name=pwd]").Change("secret3"));
+        Eventually(() => cut.Find("input[name=pwd2]").Change("secret3"));
+        Eventually(() => Button(cut, "注册").Click());
         cut.WaitForAssertion(() => Assert.Contains("注册成功", cut.Markup), Wait);
         cut.WaitForAssertion(() => Assert.Empty(cut.FindAll("input[name=pwd2]")), Wait);
 
@@ -115,9 +116,10 @@ public class LoginTests : AppTestContext
         cut.Find("input[name=phoneNumber]").Change("13900000004");
         Button(cut, "获取").Click();
         cut.WaitForAssertion(() => Assert.NotEmpty(Server.LastCode("+8613900000004", "FORGET_PASSWORD")), Wait);
-        cut.Find("input[name=Address1]").Change(Server.LastCode("+8613900000004", "FORGET_PASSWORD"));
-        cut.Find("input[name=pwd]").Change("new-secret");
-        Button(cut, "重置密码").Click();
+        // The countdown re-renders the form every second: each step is retried on a fresh element.
+        Eventually(() => cut.Find("input[name=Address1]").Change(Server.LastCode("+8613900000004", "FORGET_PASSWORD")));
+        Eventually(() => cut.Find("input[name=pwd]").Change("new-secret"));
+        Eventually(() => Button(cut, "重置密码").Click());
         cut.WaitForAssertion(() => Assert.Contains("重置成功", cut.Markup), Wait);
         Assert.Equal(200, Server.Client.SigninWithSSOAsync(new PasswordTokenJsonRequest { Email = "+8613900000004", Password = "new-secret" }).Result.StatusCode);
     }
