@@ -21,7 +21,9 @@ namespace Belvoro
             var builder = WebApplication.CreateBuilder(args);
             // Serves the packages' files (Radzen's css and js) from the build output too.
             builder.WebHost.UseStaticWebAssets();
-            builder.Services.AddRazorComponents().AddInteractiveServerComponents();
+            // A chosen image reaches the page as a data URL in one message, as it does in the web view.
+            builder.Services.AddRazorComponents().AddInteractiveServerComponents()
+                .AddHubOptions(options => options.MaximumReceiveMessageSize = 16 * 1024 * 1024);
             RegisterServices(builder.Services);
             // The MobileQL service the client calls (section "MobileQL": Host, Port, Schema, DefaultAreaName).
             var option = builder.Configuration.GetSection("MobileQL").Get<APIHostOption>();

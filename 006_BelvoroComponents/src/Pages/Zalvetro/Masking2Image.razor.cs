@@ -362,8 +362,9 @@ namespace Belvoro.Components.Pages.Zalvetro
 
                     async void RefreshAIImageUI()
                     {
-                        // First throws unless StoreZalvetro.PictureList already holds an entry whose
-                        // Response.MessageId matches the one just returned.
+                        // The library is reloaded first, so StoreZalvetro.PictureList holds the entry
+                        // whose Response.MessageId matches the one just returned.
+                        showMyImageLibrary(0);
                         item = StoreZalvetro.PictureList.Where(m => m.Response.MessageId == res.Result.MessageId).First();
                         await InvokeAsync(StateHasChanged);
                         // Needs a scrollToBottom function available to JS interop that accepts the
