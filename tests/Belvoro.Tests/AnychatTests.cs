@@ -28,8 +28,9 @@ public class AnychatTests : AppTestContext
 
     private static void Send(IRenderedComponent<Components.Layout.MainLayout> cut, string prompt, string expected)
     {
-        cut.Find("textarea").Input(prompt);
-        IconButton(cut, "send").Click();
+        // Speech and the side list re-render the page on their own: an event is retried on a fresh element.
+        Eventually(() => cut.Find("textarea").Input(prompt));
+        Eventually(() => IconButton(cut, "send").Click());
         cut.WaitForAssertion(() => Assert.Contains(expected, cut.Markup), Wait);
     }
 
@@ -75,9 +76,9 @@ public class AnychatTests : AppTestContext
         var cut = RenderChat();
         Send(cut, "一", "收到：“一”");
         Send(cut, "二", "收到：“二”");
-        cut.Find("input.rz-numeric-input").Change("1");
+        Eventually(() => cut.Find("input.rz-numeric-input").Change("1"));
         Send(cut, "三", "我还记得前 1 轮：“二”。");
-        cut.Find(".rz-chkbox-box").Click();
+        Eventually(() => cut.Find(".rz-chkbox-box").Click());
         Send(cut, "四", "收到：“四”，共 1 字。这是本会话记住的第一句。");
     }
 
