@@ -1,8 +1,9 @@
 // Stand-in for the MobileQL service, which cannot be had here. It answers the calls that
 // MobileQLSdkClient makes, from memory, with the project's own protocol classes. Sign-in, SMS,
 // billing, the chat model and the image model are plain stand-ins: the SMS code is printed on the
-// console, products, coupons, quota and forbidden words come from stand-in-data.json, orders stay
-// unpaid unless a test marks one paid, and answers and images are computed from the request.
+// console, products, coupons, quota and forbidden words come from stand-in-data.json, orders exist
+// only when a test places them and stay unpaid unless it marks one paid, and answers and images
+// are computed from the request.
 // Start: dotnet run --project stubs/MobileQLServer --urls http://127.0.0.1:5080
 using System.Collections.Concurrent;
 using Com.Lanmevan.Cognitive.AICreationKit.Models;
@@ -155,10 +156,10 @@ namespace MobileQLServer
         }
 
         /// <summary>
-        /// What a payment would do: records a completed order for the account of that phone.
-        /// Only tests call it; the app's own calls never mark anything paid.
+        /// What the payment hand-off would record: an unpaid order for the account of that phone.
+        /// Only tests call it; the app's own calls never create or pay an order.
         /// </summary>
-        public SimplifiedOrderJsonObject MarkOrderPaid(string phone, string productCode)
+        public SimplifiedOrderJsonObject PlaceOrder(string phone, string productCode)
         {
             var account = m_Accounts[phone];
             var product = m_Data.Products.First(p => p.ProductCode == productCode);
@@ -166,10 +167,17 @@ namespace MobileQLServer
             {
                 Id = Guid.NewGuid(), created_time = DateTime.Now, IsActive = true, UserCode = account.UserCode, GroupCode = account.WorkspaceCode,
                 ProductCode = product.ProductCode, ProductName = product.Name, ProductNum = 1, TotalAmount = product.Price, ActualPayment = product.Price,
-                PayState = PayState.Paid, PayDate = DateTime.Now, OrderNo = RandomUtility.RandomStringFixLength(16, Charset.Digit)
+                PayState = PayState.Unpaid, OrderNo = RandomUtility.RandomStringFixLength(16, Charset.Digit)
             };
             lock (account) account.Orders.Add(order);
             return order;
+        }
+
+        /// <summary>What a completed payment would do. Only tests call it.</summary>
+        public void MarkOrderPaid(SimplifiedOrderJsonObject order)
+        {
+            order.PayState = PayState.Paid;
+            order.PayDate = DateTime.Now;
         }
 
         private void On<T>(string call, Func<T, object> handler) where T : JsonRequest

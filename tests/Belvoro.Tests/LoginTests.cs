@@ -64,8 +64,12 @@ public class LoginTests : AppTestContext
         cut.WaitForAssertion(() => Assert.Contains("错误的用户名和密码", cut.Markup), Wait);
         Assert.False(Page.Storage.ContainsKey("user"));
 
-        cut.Find("input[name=pwd]").Change("secret1");
-        Button(cut, "登录").Click();
+        // The form leaves its busy state after the alert shows: typing again redraws it.
+        Eventually(() =>
+        {
+            cut.Find("input[name=pwd]").Change("secret1");
+            Button(cut, "登录").Click();
+        });
         Eventually(() => Assert.EndsWith("/Anychat", Nav.Uri));
         var saved = JsonSerializer.Deserialize<User>(Page.Storage["user"]);
         Assert.Equal(StoreRoot.StoreUser.userCode, saved.userCode);

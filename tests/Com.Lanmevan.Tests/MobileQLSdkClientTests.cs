@@ -199,7 +199,10 @@ public class MobileQLSdkClientTests : IClassFixture<MobileQLSdkClientTests.Serve
 
         var orders = await Client.ListAvailableSimplifiedOrders(Auth(s, new ListAvailableOrderJsonRequest { CommodityClassification = "AIAnychat" }));
         Assert.Empty(orders.Orders);
-        m_Server.Service.MarkOrderPaid(phone, "AICHAT-MONTH");
+        var order = m_Server.Service.PlaceOrder(phone, "AICHAT-MONTH");
+        orders = await Client.ListAvailableSimplifiedOrders(Auth(s, new ListAvailableOrderJsonRequest()));
+        Assert.Equal(PayState.Unpaid, Assert.Single(orders.Orders).PayState);
+        m_Server.Service.MarkOrderPaid(order);
         orders = await Client.ListAvailableSimplifiedOrders(Auth(s, new ListAvailableOrderJsonRequest()));
         Assert.Equal(PayState.Paid, Assert.Single(orders.Orders).PayState);
 
