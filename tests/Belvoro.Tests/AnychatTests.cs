@@ -15,16 +15,12 @@ public class AnychatTests : AppTestContext
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-    /// <summary>The chat page inside the default layout, as the router shows it.</summary>
     private IRenderedComponent<Components.Layout.MainLayout> RenderChat()
     {
-        var cut = Render<Components.Layout.MainLayout>(p => p.Add(l => l.Body, (RenderFragment)(b => { b.OpenComponent<Anychat>(0); b.CloseComponent(); })));
+        var cut = RenderPage<Anychat>();
         Eventually(() => Assert.True(Page.WasCalled("SmallTemplate")));
         return cut;
     }
-
-    private static IElement IconButton(IRenderedComponent<Components.Layout.MainLayout> cut, string icon, int index = 0)
-        => cut.FindAll("button").Where(b => b.QuerySelector("i")?.TextContent.Trim() == icon).ElementAt(index);
 
     private static void Send(IRenderedComponent<Components.Layout.MainLayout> cut, string prompt, string expected)
     {

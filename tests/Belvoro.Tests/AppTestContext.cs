@@ -6,7 +6,10 @@ using Com.Lanmevan.Localization.Resources;
 using Com.Lanmevan.MobileQL.Entities.DataModels.AIAnyimages;
 using Com.Lanmevan.PosterBench.LibraryService;
 using Lanmevan.TestSupport;
+using AngleSharp.Dom;
+using Belvoro.Components.Layout;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.JSInterop;
 using Xunit;
@@ -49,6 +52,16 @@ public abstract class AppTestContext : BunitContext, IAsyncLifetime
         StoreRoot.StoreZalvetro.catalogId = StoreRoot.sdk.ListCatalogsAsync(new() { AccessToken = signin.AccessToken, UserCode = signin.UserProfile.UserCode }).Result.Catalogs[0].Id;
         return StoreRoot.StoreUser;
     }
+
+    /// <summary>A page inside the default layout, as the router shows it.</summary>
+    protected IRenderedComponent<MainLayout> RenderPage<TPage>(Action<RenderTreeBuilder> parameters = null) where TPage : IComponent
+        => Render<MainLayout>(p => p.Add(l => l.Body, (RenderFragment)(b => { b.OpenComponent<TPage>(0); parameters?.Invoke(b); b.CloseComponent(); })));
+
+    protected static IElement ButtonEndingWith(IRenderedComponent<MainLayout> cut, string text)
+        => cut.FindAll("button").First(b => b.TextContent.Trim().EndsWith(text));
+
+    protected static IElement IconButton(IRenderedComponent<MainLayout> cut, string icon, int index = 0)
+        => cut.FindAll("button").Where(b => b.QuerySelector("i")?.TextContent.Trim() == icon).ElementAt(index);
 
     /// <summary>Retries an assertion on state that changes without a render, for up to ten seconds.</summary>
     protected static void Eventually(Action assertion)

@@ -23,15 +23,6 @@ public class ImageTests : AppTestContext
 
     public ImageTests() => Environment.SetEnvironmentVariable("BELVORO_DCIM", m_Dcim);
 
-    private IRenderedComponent<MainLayout> RenderPage<TPage>() where TPage : IComponent
-        => Render<MainLayout>(p => p.Add(l => l.Body, (RenderFragment)(b => { b.OpenComponent<TPage>(0); b.CloseComponent(); })));
-
-    private static IElement ButtonEndingWith(IRenderedComponent<MainLayout> cut, string text)
-        => cut.FindAll("button").First(b => b.TextContent.Trim().EndsWith(text));
-
-    private static IElement IconButton(IRenderedComponent<MainLayout> cut, string icon, int index = 0)
-        => cut.FindAll("button").Where(b => b.QuerySelector("i")?.TextContent.Trim() == icon).ElementAt(index);
-
     /// <summary>What the file input hands the page once the user chose a picture: a data URL.</summary>
     private static void ChooseImage(IRenderedComponent<MainLayout> cut, int width, int height)
     {

@@ -16,12 +16,6 @@ public class PersonalCenterTests : AppTestContext
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-    private IRenderedComponent<MainLayout> RenderPage<TPage>(Action<RenderTreeBuilder> parameters = null) where TPage : IComponent
-        => Render<MainLayout>(p => p.Add(l => l.Body, (RenderFragment)(b => { b.OpenComponent<TPage>(0); parameters?.Invoke(b); b.CloseComponent(); })));
-
-    private static IElement ButtonEndingWith(IRenderedComponent<MainLayout> cut, string text)
-        => cut.FindAll("button").First(b => b.TextContent.Trim().EndsWith(text));
-
     private static void Audit(IRenderedComponent<MainLayout> cut, string text)
     {
         cut.Find("textarea").Input(text);
