@@ -58,6 +58,21 @@ public class PersonalCenterTests : AppTestContext
     }
 
     [Fact]
+    public void A_Refused_Product_List_Notifies()
+    {
+        SignIn("13900000050");
+        StoreRoot.StoreUser.accessToken = "expired";
+        var subscriptions = RenderPage<Subscriptions>();
+        subscriptions.WaitForAssertion(() => Assert.Contains("登录过期，请重新登录", subscriptions.Markup), Wait);
+        Assert.DoesNotContain("燃贴AI 月卡", subscriptions.Markup);
+        DisposeComponentsAsync().Wait();
+
+        var order = RenderPage<CreateOrder>(b => b.AddAttribute(1, "ProductCode", "AICHAT-MONTH"));
+        order.WaitForAssertion(() => Assert.Contains("登录过期，请重新登录", order.Markup), Wait);
+        Assert.DoesNotContain("燃贴AI 月卡", order.Markup);
+    }
+
+    [Fact]
     public void CreateOrder_Checks_A_Coupon_Then_Hands_Off_To_Payment()
     {
         SignIn("13900000044");
