@@ -58,7 +58,7 @@ public class LayoutTests : AppTestContext
     }
 
     [Fact]
-    public void Declining_Either_Confirmation_Keeps_The_Account()
+    public void Declining_The_Second_Confirmation_Keeps_The_Account()
     {
         SignIn("13900000014");
         var cut = RenderLayout();
@@ -75,7 +75,7 @@ public class LayoutTests : AppTestContext
     public void Home_PrivacyPolicy_BecomeAgency_And_MyAccount_Render()
     {
         SignIn("13900000015");
-        Assert.NotEmpty(Render<Home>().Markup);
+        Assert.Contains("请确保您所输入的信息", Render<Home>().Markup);
         var privacy = Render<PrivacyPolicy>();
         privacy.Find("button").Click();
         Assert.True(Page.WasCalled("historyBack"));

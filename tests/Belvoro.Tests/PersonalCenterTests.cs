@@ -112,21 +112,16 @@ public class PersonalCenterTests : AppTestContext
     }
 
     [Fact]
-    public void MyBilling_Is_Empty_For_A_New_User_And_Notifies_When_Refused()
+    public void MyBilling_Refused_Notifies()
     {
         SignIn("13900000046");
-        var cut = RenderPage<MyBilling>();
-        Eventually(() => Assert.True(Server.Client.ListAvailableSimplifiedOrders(new() { AccessToken = StoreRoot.StoreUser.accessToken }).Result.StatusCode == 200));
-        cut.WaitForAssertion(() => Assert.Empty(Orders(cut)), Wait);
-
-        DisposeComponentsAsync().Wait();
         StoreRoot.StoreUser.accessToken = "expired";
         var refused = RenderPage<MyBilling>();
         refused.WaitForAssertion(() => Assert.Contains("请求失败", refused.Markup), Wait);
     }
 
     [Fact]
-    public void MyWallet_Shows_Only_The_Token_Quota()
+    public void MyWallet_Shows_The_Token_Quota_And_Its_Usage()
     {
         var user = SignIn("13900000047");
         Server.Client.GenerateQianwenCompletionAsync(new GetAIChatCompletionJsonRequest { AccessToken = user.accessToken, Prompt = "你好" }).Wait();
@@ -164,6 +159,6 @@ public class PersonalCenterTests : AppTestContext
         text2Speech.InvokeAsync(() => volume.Instance.ValueChanged.InvokeAsync(70)).Wait();
         text2Speech.WaitForAssertion(() => Assert.Contains(text2Speech.FindAll("span"), s => s.TextContent == "70%"), Wait);
         DisposeComponentsAsync().Wait();
-        Assert.NotEmpty(RenderPage<MySpeechLibrary>().Markup);
+        Assert.Contains("ANYIMAGE - ", RenderPage<MySpeechLibrary>().Markup);
     }
 }

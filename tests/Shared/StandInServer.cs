@@ -42,7 +42,7 @@ public sealed class StandInServer : IAsyncDisposable
 
     public async ValueTask DisposeAsync() => await App.DisposeAsync();
 
-    private sealed class Factory : IHttpClientFactory
+    public sealed class Factory : IHttpClientFactory
     {
         public HttpClient CreateClient(string name) => new();
     }
