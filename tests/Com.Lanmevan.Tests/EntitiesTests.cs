@@ -44,7 +44,11 @@ public class EntitiesTests
 
         Assert.Equal("E10012", new ErrorCodeResource().GetString("E10012"));
         Assert.Equal("E10012", new ErrorCodeResource()["E10012"]);
+        var current = CultureInfo.CurrentCulture.Name;
+        Assert.Equal("E10012", new ErrorCodeResource().GetString("E10012", "de-DE"));
+        Assert.Equal(current, CultureInfo.CurrentCulture.Name);
         Assert.Equal("Welcome", new SharedResource().GetString("Welcome", "zh-Hans"));
+        Assert.Equal(current, CultureInfo.CurrentCulture.Name);
         Assert.Equal("en-US", new SharedResource().GetCulture("en-US").Name);
     }
 
@@ -104,6 +108,8 @@ public class EntitiesTests
         var session = new AIChatCompletionSessionJsonObject
         {
             Id = Guid.NewGuid(),
+            PurposeKind = AIContentPurposeKind.Article,
+            SystemRoleDefinition = "role",
             Messages = new List<AIChatCompletionMessageJsonObject>
             {
                 new()
@@ -112,7 +118,12 @@ public class EntitiesTests
                     Request = new AIChatCompletionPromptJsonObject { Prompt = "hi" },
                     Responses = new List<AIChatCompletionChoiceJsonObject>
                     {
-                        new() { Choices = new List<AIChatCompletionChoiceContentJsonObject> { new() { Text = "hello" } } },
+                        new()
+                        {
+                            Choices = new List<AIChatCompletionChoiceContentJsonObject> { new() { Text = "hello" } },
+                            Usage = new() { TotalTokens = 7 },
+                            Results = new() { new() { Category = AIContentTextDetectionCategory.Violence } }
+                        },
                         null
                     }
                 }
@@ -120,6 +131,10 @@ public class EntitiesTests
         };
         var copy = (AIChatCompletionSessionJsonObject)session.Clone();
         Assert.Equal(session.Id, copy.Id);
+        Assert.Equal(AIContentPurposeKind.Article, copy.PurposeKind);
+        Assert.Equal("role", copy.SystemRoleDefinition);
+        Assert.Equal(7, copy.Messages[0].Responses[0].Usage.TotalTokens);
+        Assert.Equal(AIContentTextDetectionCategory.Violence, copy.Messages[0].Responses[0].Results[0].Category);
         Assert.NotSame(session.Messages[0], copy.Messages[0]);
         copy.Messages[0].Request.Prompt = "changed";
         copy.Messages[0].Responses[0].Choices[0].Text = "changed";

@@ -18,6 +18,7 @@ public class FoundationTests
 
         var forged = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("user-43#" + IdentityTokenHelper.GetMd5Hash("user-42#x")));
         Assert.False(IdentityTokenHelper.IsValidToken(forged));
+        Assert.False(IdentityTokenHelper.IsValidToken(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("user-42#" + IdentityTokenHelper.GetMd5Hash("user-42#YOUR_TOKEN_KEY")))));
         Assert.Null(IdentityTokenHelper.GetUserId(forged));
         Assert.False(IdentityTokenHelper.IsValidToken("not base64!"));
         Assert.Throws<ErrorCodeException>(() => IdentityTokenHelper.GetToken(""));
@@ -94,6 +95,9 @@ public class FoundationTests
             Assert.Equal(2, LiteDBUtility.Where<SMSVerificationCodeDataObject>(db, x => x.Phone != "p1", 1, 2).Count);
             Assert.Equal("3", LiteDBUtility.FindOne<SMSVerificationCodeDataObject>(db, x => x.Phone == "p3").VerificationCode);
             Assert.Equal(5, LiteDBUtility.Count<SMSVerificationCodeDataObject>(db, x => true));
+            var clash = new[] { SMSVerificationCodeDataObject.CreateWithVerificationCode("p9", "r", "9"), SMSVerificationCodeDataObject.CreateWithVerificationCode("p1", "r", "1") };
+            Assert.False(LiteDBUtility.Upsert(db, clash.AsEnumerable()));
+            Assert.False(LiteDBUtility.Any<SMSVerificationCodeDataObject>(db, x => x.Phone == "p9"));
             Assert.True(LiteDBUtility.Delete<SMSVerificationCodeDataObject>(db, x => x.Phone == "p5"));
             Assert.False(LiteDBUtility.Any<SMSVerificationCodeDataObject>(db, x => x.Phone == "p5"));
         }
@@ -133,5 +137,7 @@ public class FoundationTests
         Assert.Throws<ErrorCodeException>(() => RandomUtility.RandomString(0));
         Assert.False(RandomUtility.TryString(0, Charset.Digit, out var none));
         Assert.Null(none);
+        var items = new[] { "a", "b", "c" };
+        Assert.True(Enumerable.Range(0, 50).Select(_ => items.RandomOne()).Distinct().Count() > 1);
     }
 }

@@ -6,7 +6,10 @@ namespace Com.Lanmevan.Foundation.Types
     public class IdentityTokenHelper
     {
         private static readonly Logger m_Logger = LogManager.GetLogger(typeof(IdentityTokenHelper).FullName);
-        private const string KEY = "YOUR_TOKEN_KEY";
+        /// <summary>
+        /// The signing key comes from the setting LANMEVAN_TOKEN_KEY; without it, each process draws its own.
+        /// </summary>
+        private static readonly string KEY = System.Environment.GetEnvironmentVariable("LANMEVAN_TOKEN_KEY") ?? System.Convert.ToHexString(System.Security.Cryptography.RandomNumberGenerator.GetBytes(32));
         private const string SPLIT = "#";
 
         /// <summary>
@@ -23,14 +26,14 @@ namespace Com.Lanmevan.Foundation.Types
 
             try
             {
-                string[] tokens = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(token)).Split(new string[] { SPLIT }, System.StringSplitOptions.RemoveEmptyEntries);
+                string[] tokens = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(token)).Split(SPLIT);
                 if (tokens.Length < 2)
                 {
                     return false;
                 }
 
-                string userId = tokens[0];
-                string md5 = tokens[1];
+                string userId = string.Join(SPLIT, tokens, 0, tokens.Length - 1);
+                string md5 = tokens[tokens.Length - 1];
                 string correctMd5 = GetMd5Hash($"{userId}{SPLIT}{KEY}");
                 return correctMd5.Equals(md5, System.StringComparison.OrdinalIgnoreCase);
             }
@@ -55,14 +58,14 @@ namespace Com.Lanmevan.Foundation.Types
 
             try
             {
-                string[] tokens = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(token)).Split(new string[] { SPLIT }, System.StringSplitOptions.RemoveEmptyEntries);
+                string[] tokens = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(token)).Split(SPLIT);
                 if (tokens.Length < 2)
                 {
                     return null;
                 }
 
-                string userId = tokens[0];
-                string md5 = tokens[1];
+                string userId = string.Join(SPLIT, tokens, 0, tokens.Length - 1);
+                string md5 = tokens[tokens.Length - 1];
                 string correctMd5 = GetMd5Hash($"{userId}{SPLIT}{KEY}");
                 if (!correctMd5.Equals(md5, System.StringComparison.OrdinalIgnoreCase))
                 {

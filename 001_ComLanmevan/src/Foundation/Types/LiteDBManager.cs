@@ -170,6 +170,7 @@ namespace Com.Lanmevan.Foundation.Types
                 using (LiteDatabase database = new LiteDatabase(connectionString))
                 {
                     ILiteCollection<T> collection = database.GetCollection<T>();
+                    database.BeginTrans();
                     try
                     {
                         foreach (T data in datas)

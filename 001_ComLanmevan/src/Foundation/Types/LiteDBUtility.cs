@@ -351,6 +351,7 @@ namespace Com.Lanmevan.Foundation.Types
             try
             {
                 LiteDB.ILiteCollection<T> collection = database.GetCollection<T>();
+                database.BeginTrans();
                 try
                 {
                     foreach (T entity in entities)

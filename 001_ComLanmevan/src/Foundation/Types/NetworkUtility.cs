@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using Microsoft.Extensions.Primitives;
 using NLog;
 
@@ -19,6 +20,10 @@ namespace Com.Lanmevan.Foundation.Types
             if (address == null || System.Net.IPAddress.IsLoopback(address))
             {
                 return false;
+            }
+            if (address.AddressFamily == AddressFamily.InterNetworkV6 && !address.IsIPv4MappedToIPv6)
+            {
+                return !(address.IsIPv6LinkLocal || address.IsIPv6SiteLocal || address.IsIPv6UniqueLocal);
             }
             address = address.MapToIPv4();
             byte[] bytes = address.GetAddressBytes();
@@ -39,6 +44,10 @@ namespace Com.Lanmevan.Foundation.Types
             if (ipaddr == null || System.Net.IPAddress.IsLoopback(ipaddr))
             {
                 return false;
+            }
+            if (ipaddr.AddressFamily == AddressFamily.InterNetworkV6 && !ipaddr.IsIPv4MappedToIPv6)
+            {
+                return !(ipaddr.IsIPv6LinkLocal || ipaddr.IsIPv6SiteLocal || ipaddr.IsIPv6UniqueLocal);
             }
             byte[] bytes = ipaddr.MapToIPv4().GetAddressBytes();
             return !(bytes[0] == 10 || (bytes[0] == 172 && (bytes[1] >= 16 && bytes[1] <= 31)) || (bytes[0] == 192 && bytes[1] == 168));
@@ -70,17 +79,17 @@ namespace Com.Lanmevan.Foundation.Types
                 {
                     ipInfo = data["HTTP_X_REAL_IP"];
                 }
-                if (data.ContainsKey("HTTP_X_FORWARDED_FOR") && IPAddress.TryParse(data["HTTP_X_FORWARDED_FOR"], out IPAddress ip2) && IsInternatNetwork(ip2))
+                if (data.ContainsKey("HTTP_X_FORWARDED_FOR") && IPAddress.TryParse(data["HTTP_X_FORWARDED_FOR"]?.Split(',')[0].Trim(), out IPAddress ip2) && IsInternatNetwork(ip2))
                 {
-                    ipInfo = data["HTTP_X_FORWARDED_FOR"];
+                    ipInfo = ip2.ToString();
                 }
                 if (data.ContainsKey("X-REAL-IP") && IPAddress.TryParse(data["X-REAL-IP"], out IPAddress ip3) && IsInternatNetwork(ip3))
                 {
                     ipInfo = data["X-REAL-IP"];
                 }
-                if (data.ContainsKey("X-FORWARDED-FOR") && IPAddress.TryParse(data["X-FORWARDED-FOR"], out IPAddress ip4) && IsInternatNetwork(ip4))
+                if (data.ContainsKey("X-FORWARDED-FOR") && IPAddress.TryParse(data["X-FORWARDED-FOR"]?.Split(',')[0].Trim(), out IPAddress ip4) && IsInternatNetwork(ip4))
                 {
-                    ipInfo = data["X-FORWARDED-FOR"];
+                    ipInfo = ip4.ToString();
                 }
             }
             // Fallback

@@ -21,16 +21,16 @@ namespace Com.Lanmevan.Foundation.Types
         /// <param name="maxValue">The maximum value.</param>
         /// <param name="number">The number.</param>
         /// <returns></returns>
-        public static float[] GetInt32(int minValue, int maxValue, int number)
+        public static int[] GetInt32(int minValue, int maxValue, int number)
         {
             // A count of zero or less returns an empty array instead of throwing.
             if (number <= 0)
             {
-                return Array.Empty<float>();
+                return Array.Empty<int>();
             }
             else
             {
-                float[] results = new float[number];
+                int[] results = new int[number];
                 for (int i = 0; i < number; i++)
                 {
                     // If a draw fails, the slot keeps its default 0 and the loop moves on, so the
@@ -60,15 +60,15 @@ namespace Com.Lanmevan.Foundation.Types
             else
             {
                 long[] results = new long[number];
-                // Fills from the end and retries each slot until TryNext succeeds, so a range that
-                // always fails, such as minValue > maxValue, never ends.
+                // Fills from the end; a failed draw, such as for minValue > maxValue, leaves 0 in
+                // the slot.
                 while (number > 0)
                 {
                     if (TryNext(minValue, maxValue, out var val))
                     {
                         results[number - 1] = val;
-                        number--;
                     }
+                    number--;
                 }
                 return results;
             }
@@ -87,9 +87,10 @@ namespace Com.Lanmevan.Foundation.Types
             RandomNumberGenerator.Fill(buffer);
             // The value is widened to long before Math.Abs so that int.MinValue does not throw.
             long val = BitConverter.ToInt32(buffer, 0);
-            // Scales |val| / int.MaxValue by the range, so the result runs from minVal to maxVal
-            // inclusive; e.g. range 10 and |val| at half of int.MaxValue gives minVal + 5.
-            int resVal = (int)(((decimal)Math.Abs(val) / int.MaxValue) * range);
+            // Scales |val| (0 to 2^31) into [0, 1) and then by range + 1, so every value from
+            // minVal to maxVal inclusive is equally likely; e.g. range 10 and |val| at half of
+            // int.MaxValue gives minVal + 5.
+            int resVal = (int)(((decimal)Math.Abs(val) / ((decimal)int.MaxValue + 2)) * ((decimal)range + 1));
             return minVal + resVal;
         }
 
@@ -156,11 +157,11 @@ namespace Com.Lanmevan.Foundation.Types
             var buffer = new byte[4];
             RandomNumberGenerator.Fill(buffer);
             int val = BitConverter.ToInt32(buffer);
-            // Negative draws are folded up by int.MaxValue rather than negated, so int.MinValue
-            // becomes -1 and -1 becomes int.MaxValue - 1.
+            // Negative draws lose their sign bit, so int.MinValue becomes 0 and -1 becomes
+            // int.MaxValue.
             if (val < 0)
             {
-                val += int.MaxValue;
+                val &= int.MaxValue;
             }
             return val;
         }
@@ -187,7 +188,7 @@ namespace Com.Lanmevan.Foundation.Types
         /// than or equal to maxValue. If minValue equals maxValue, minValue is returned.
         /// </returns>
         /// <filterpriority>1</filterpriority>
-        public static int NextInt32(int min, int max) => (NextInt32() % ((max - min) + 1)) + min;
+        public static int NextInt32(int min, int max) => (int)((NextInt32() % (((long)max - min) + 1)) + min);
 
         /// <summary>
         /// Creates a random string.
@@ -224,17 +225,17 @@ namespace Com.Lanmevan.Foundation.Types
                 {
                     stringbuild.Append("!@#$%^&-_,;~");
                 }
-                // An empty charset leaves totalchars empty, TryNext(0, -1) fails, and every slot
-                // stays '\0'.
+                // An empty charset leaves totalchars empty, no draw passes the check below, and
+                // every slot stays '\0'.
                 string totalchars = stringbuild.ToString();
                 char[] buffer = new char[length];
                 for (int i = 0; i < buffer.Length; i++)
                 {
-                    // The upper bound is Length - 1, and since TryNext never returns maxValue the
-                    // last character of the set is never picked.
-                    if (RandomUtility.TryNext(0, totalchars.Length - 1, out var result))
+                    // TryNext never returns maxValue, so the upper bound is Length and every
+                    // character of the set can be picked.
+                    if (RandomUtility.TryNext(0, totalchars.Length, out var result))
                     {
-                        if (result >= 0 && result <= totalchars.Length)
+                        if (result >= 0 && result < totalchars.Length)
                         {
                             buffer[i] = totalchars[result];
                         }
@@ -289,7 +290,7 @@ namespace Com.Lanmevan.Foundation.Types
                     // GetRandom can return its maxVal, so unlike RandomString every character in
                     // the set can be chosen.
                     int val = RandomUtility.GetRandom(0, totalchars.Length - 1);
-                    if (val >= 0 && val <= totalchars.Length)
+                    if (val >= 0 && val < totalchars.Length)
                     {
                         buffer[i] = totalchars[val];
                     }
@@ -317,10 +318,10 @@ namespace Com.Lanmevan.Foundation.Types
                 // The try block guards only the conversion and fold; a false return means an
                 // exception was logged.
                 value = System.BitConverter.ToInt32(buffer);
-                // The same fold as NextInt32: a negative draw is moved up by int.MaxValue.
+                // The same fold as NextInt32: a negative draw loses its sign bit.
                 if (value < 0)
                 {
-                    value += int.MaxValue;
+                    value &= int.MaxValue;
                 }
                 result = true;
             }
@@ -345,11 +346,11 @@ namespace Com.Lanmevan.Foundation.Types
             try
             {
                 value = System.BitConverter.ToInt64(buffer);
-                // The 64-bit fold; long.MinValue becomes -1, so negative results can still come
-                // out of this path.
+                // The 64-bit fold; long.MinValue becomes 0, so no negative result comes out of this
+                // path.
                 if (value < 0)
                 {
-                    value += long.MaxValue;
+                    value &= long.MaxValue;
                 }
                 result = true;
             }
@@ -442,8 +443,9 @@ namespace Com.Lanmevan.Foundation.Types
             }
             else
             {
-                long distance = (long)maxValue - (long)minValue;
-                if (distance > long.MaxValue)
+                // A span wider than long.MaxValue wraps to a negative distance.
+                long distance = unchecked((long)maxValue - (long)minValue);
+                if (distance < 0)
                 {
                     return false;
                 }
@@ -601,7 +603,7 @@ namespace Com.Lanmevan.Foundation.Types
             for (int i = 0; i < buffer.Length; i++)
             {
                 // Any failed draw aborts the whole string and leaves value null.
-                if (!TryNext(0, totalchars.Length - 1, out var result))
+                if (!TryNext(0, totalchars.Length, out var result))
                 {
                     return false;
                 }
@@ -642,9 +644,7 @@ namespace Com.Lanmevan.Foundation.Types
                 return source.First();
             }
             // 2 or more items.
-            var tickcount = Environment.TickCount % count;
-            // TickCount turns negative after about 24.9 days of uptime; a negative remainder then
-            // always returns the first item.
+            var tickcount = RandomNumberGenerator.GetInt32(count);
             if (tickcount < 0)
             {
                 return source.First();

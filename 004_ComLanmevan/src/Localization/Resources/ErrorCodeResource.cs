@@ -71,9 +71,6 @@ namespace Com.Lanmevan.Localization.Resources
             var result = key;
             try
             {
-                // Switches the process-wide culture as a side effect of every lookup, so one call
-                // with a culture name changes the culture for all later threads and lookups.
-                ChangeCulture(cultureName);
                 // ResourceManager walks the parent culture chain and then the neutral resources
                 // before returning null.
                 result = m_ResourceManager.GetString(key, GetCulture(cultureName));
@@ -81,7 +78,7 @@ namespace Com.Lanmevan.Localization.Resources
                 // get text back.
                 if (string.IsNullOrEmpty(result))
                 {
-                    m_Logger.Error($"Get string for key '{key}' in culture '{CultureInfo.CurrentCulture.Name}' is null.");
+                    m_Logger.Error($"Get string for key '{key}' in culture '{GetCulture(cultureName).Name}' is null.");
                     result = key;
                 }
             }

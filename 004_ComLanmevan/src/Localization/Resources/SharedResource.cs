@@ -64,9 +64,6 @@ namespace Com.Lanmevan.Localization.Resources
             if (string.IsNullOrEmpty(key))
                 return string.Empty;
 
-            // Called outside the try, but ChangeCulture catches its own errors, so a bad name only
-            // gets logged.
-            ChangeCulture(cultureName);
             var result = key;
             try
             {
@@ -75,7 +72,7 @@ namespace Com.Lanmevan.Localization.Resources
                 result = m_ResourceManager?.GetString(key, GetCulture(cultureName)) ?? key;
                 if (string.IsNullOrEmpty(result))
                 {
-                    m_Logger.Error($"Get string for key '{key}' in culture '{CultureInfo.CurrentCulture.Name}' is null.");
+                    m_Logger.Error($"Get string for key '{key}' in culture '{GetCulture(cultureName).Name}' is null.");
                     result = key;
                 }
             }

@@ -39,7 +39,9 @@ namespace Com.Lanmevan.MobileQL.Entities.DataModels.AIAnychats
                 Id = Id,
                 IsActive = IsActive,
                 IsExceptional = IsExceptional,
-                RequestId = RequestId
+                RequestId = RequestId,
+                Results = this.Results?.ConvertAll(x => x?.Clone() as AIChatCompletionChoiceDetectionResultJsonObject),
+                Usage = this.Usage?.Clone() as AIChatCompletionChoiceUsageJsonObject
             };
         }
     }

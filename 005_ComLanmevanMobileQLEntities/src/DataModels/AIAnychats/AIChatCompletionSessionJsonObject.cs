@@ -37,7 +37,9 @@ namespace Com.Lanmevan.MobileQL.Entities.DataModels.AIAnychats
                 Id = Id,
                 IsActive = IsActive,
                 Messages = this.Messages?.ConvertAll(x => x.Clone() as AIChatCompletionMessageJsonObject),
-                ServiceSpecification = this.ServiceSpecification?.Clone() as AIChatCompletionServiceSpecificationJsonObject
+                PurposeKind = PurposeKind,
+                ServiceSpecification = this.ServiceSpecification?.Clone() as AIChatCompletionServiceSpecificationJsonObject,
+                SystemRoleDefinition = SystemRoleDefinition
             };
         }
     }
