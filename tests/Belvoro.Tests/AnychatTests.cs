@@ -66,6 +66,26 @@ public class AnychatTests : AppTestContext
     }
 
     [Fact]
+    public void An_Answer_Shows_Markup_As_Text()
+    {
+        SignIn("13900000020");
+        var cut = RenderChat();
+        Send(cut, "<b>粗体</b>", "共 9 字");
+        var answer = cut.FindAll(".bg-indigo-50").Last();
+        Assert.Contains("收到：“<b>粗体</b>”", answer.TextContent);
+        Assert.Empty(answer.QuerySelectorAll("b"));
+    }
+
+    [Fact]
+    public void The_Shown_Saved_List_Appears_Once_Loaded()
+    {
+        SignIn("13900000030");
+        Server.Client.GenerateQianwenCompletionAsync(new GetAIChatCompletionJsonRequest { AccessToken = StoreRoot.StoreUser.accessToken, Model = "gpt-3.5-turbo", Prompt = "已保存" }).Wait();
+        var side = Render<LoadAnyChatSessionSideContentComponent>(p => p.Add(c => c.IsMysql, true));
+        side.WaitForAssertion(() => Assert.Single(side.FindAll(".rz-panel.rz-p-2")), Wait);
+    }
+
+    [Fact]
     public void Memory_Switch_And_Count_Reach_The_Request()
     {
         SignIn("13900000022");
@@ -136,6 +156,10 @@ public class AnychatTests : AppTestContext
 
         var speaker = cut.FindComponent<AnyChatRequestContentComponent>().Instance;
         IconButton(cut, "stop_circle").Click();
+        Eventually(() => Assert.Null(speaker.cts));
+        // A stopped answer can be read aloud again.
+        Eventually(() => IconButton(cut, "play_arrow").Click());
+        Eventually(() => Assert.Equal(answer, StoreRoot.CurrentSpeech));
         IconButton(cut, "stop_circle").Click();
         Eventually(() => Assert.Null(speaker.cts));
 

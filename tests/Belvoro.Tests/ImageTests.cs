@@ -51,6 +51,7 @@ public class ImageTests : AppTestContext
         ButtonEndingWith(cut, "生成").Click();
 
         cut.WaitForAssertion(() => Assert.Contains("1.0: a red fox in the snow", cut.Markup), Wait);
+        Assert.DoesNotContain("生成失败", cut.Markup);
         var saved = SavedImage();
         Assert.Equal((1344, 768), (Image.Identify(saved).Width, Image.Identify(saved).Height));
         var message = Assert.Single(Library());

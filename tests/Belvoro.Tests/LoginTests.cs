@@ -99,15 +99,23 @@ public class LoginTests : AppTestContext
     }
 
     [Fact]
-    public void A_Wrong_SMS_Code_Is_Refused()
+    public void A_Mismatched_Repeat_Password_Or_A_Wrong_SMS_Code_Is_Refused()
     {
         var cut = RenderForm();
         SwitchTo(cut, "注册");
         cut.Find("input[name=phoneNumber]").Change("13900000009");
         cut.Find("input[name=Address1]").Change("0000");
         cut.Find("input[name=pwd]").Change("secret9");
+        cut.Find("input[name=pwd2]").Change("secret8");
+        Button(cut, "注册").Click();
+        cut.WaitForAssertion(() => Assert.Contains("两次输入的密码不一致", cut.Markup), Wait);
+        Assert.DoesNotContain("注册失败", cut.Markup);
+
+        cut.Find("input[name=pwd2]").Change("secret9");
         Button(cut, "注册").Click();
         cut.WaitForAssertion(() => Assert.Contains("注册失败", cut.Markup), Wait);
+        // The form leaves its busy state on its own once the answer is in.
+        cut.WaitForAssertion(() => Assert.False(Button(cut, "注册").HasAttribute("disabled")), Wait);
         Assert.Equal(401, Server.Client.SigninWithSSOAsync(new PasswordTokenJsonRequest { Email = "+8613900000009", Password = "secret9" }).Result.StatusCode);
     }
 
@@ -123,6 +131,7 @@ public class LoginTests : AppTestContext
         // The countdown re-renders the form every second: each step is retried on a fresh element.
         Eventually(() => cut.Find("input[name=Address1]").Change(Server.LastCode("+8613900000004", "FORGET_PASSWORD")));
         Eventually(() => cut.Find("input[name=pwd]").Change("new-secret"));
+        Eventually(() => cut.Find("input[name=pwd2]").Change("new-secret"));
         Eventually(() => Button(cut, "重置密码").Click());
         cut.WaitForAssertion(() => Assert.Contains("重置成功", cut.Markup), Wait);
         Assert.Equal(200, Server.Client.SigninWithSSOAsync(new PasswordTokenJsonRequest { Email = "+8613900000004", Password = "new-secret" }).Result.StatusCode);

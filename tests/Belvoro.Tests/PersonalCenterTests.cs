@@ -18,8 +18,9 @@ public class PersonalCenterTests : AppTestContext
 
     private static void Audit(IRenderedComponent<MainLayout> cut, string text)
     {
-        cut.Find("textarea").Input(text);
-        ButtonEndingWith(cut, "审核").Click();
+        // The page redraws once the previous check is done: each step is retried on a fresh element.
+        Eventually(() => cut.Find("textarea").Input(text));
+        Eventually(() => ButtonEndingWith(cut, "审核").Click());
     }
 
     [Fact]
@@ -27,7 +28,7 @@ public class PersonalCenterTests : AppTestContext
     {
         SignIn("13900000041");
         var cut = RenderPage<Auditing>();
-        cut.FindAll("li").First(li => li.TextContent.Trim() == "评论").Click();
+        Eventually(() => cut.FindAll("li").First(li => li.TextContent.Trim() == "评论").Click());
         Audit(cut, "一起赌博吧，傻瓜");
         cut.WaitForAssertion(() => Assert.Contains("有违禁词", cut.Markup), Wait);
         Assert.Contains("\"赌博\"(禁止)、\"傻瓜\"(辱骂)", cut.Markup);
@@ -83,8 +84,9 @@ public class PersonalCenterTests : AppTestContext
         ButtonEndingWith(cut, "选用").Click();
         cut.WaitForAssertion(() => Assert.Contains("优惠码无效", cut.Markup), Wait);
 
-        cut.Find("input[placeholder=输入兑换码]").Change("WELCOME10");
-        ButtonEndingWith(cut, "选用").Click();
+        // The form redraws once the check is done: each step is retried on a fresh element.
+        Eventually(() => cut.Find("input[placeholder=输入兑换码]").Change("WELCOME10"));
+        Eventually(() => ButtonEndingWith(cut, "选用").Click());
         cut.WaitForAssertion(() => Assert.Contains("35.10", cut.Markup), Wait);
         Assert.Contains("3.90", cut.Markup);
 

@@ -333,17 +333,16 @@ public class MainLayout : LayoutComponentBase
 			});
 			if (result3 == true)
 			{
-				// DestroyAccount is awaited with .Result, so it runs on a pool thread to keep the
-				// UI thread from blocking while the request is outstanding.
-				await Task.Run(async () =>
+				// DestroyAccount is awaited here, so the sign-out, the navigation and any notice
+				// that follow run on the component's dispatcher.
 				{
-					var o = StoreRoot.sdk.DestroyAccount(new Com.Lanmevan.MobileQL.Entities.Protocols.Accounts.DestroyAccountRequest
+					var o = await StoreRoot.sdk.DestroyAccount(new Com.Lanmevan.MobileQL.Entities.Protocols.Accounts.DestroyAccountRequest
 					{
 						AccessToken = StoreRoot.StoreUser.accessToken,
 						UserCode = StoreRoot.StoreUser.userCode,
 						CultureName = "zh-Hans",
 						Password = StoreRoot.StoreUser.pwd,
-					}).Result;
+					});
 
 					// On the success branch the session is cleared as in a normal logout;
 					// otherwise a notification shows the response's status description, or a
@@ -355,7 +354,7 @@ public class MainLayout : LayoutComponentBase
 					{
 						NotificationService?.Notify(new NotificationMessage { Severity = NotificationSeverity.Info, Summary = "注销失败", Detail = o?.StatusDescription ?? "请求失败", Duration = 4000 });
 					});
-				});
+				}
 			}
 		}
 

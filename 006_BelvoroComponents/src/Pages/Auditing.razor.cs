@@ -222,10 +222,13 @@ public class Auditing : StoreRoot
         {
             return;
         }
-        // The flag is cleared at the end of the Task.Run body, after the request and its handling.
+        // The flag is cleared in the finally of the Task.Run body, after the request and its
+        // handling, even when they throw.
         IsCreating = true;
         await Task.Run(async () =>
         {
+            try
+            {
             // If the selected value is not numeric, nothing is sent and nothing is shown; the busy
             // flag is still cleared below.
             if (int.TryParse(DetectingTextTypeValue, out var typeValue))
@@ -275,10 +278,13 @@ public class Auditing : StoreRoot
                 ;
             }
 
-            // Runs whether or not a request was made, so the button is released on every path
-            // through this method.
-            IsCreating = false;
-
+            }
+            finally
+            {
+                // Runs whether or not a request was made, so the button is released on every path
+                // through this method.
+                IsCreating = false;
+            }
         });
     }
 }

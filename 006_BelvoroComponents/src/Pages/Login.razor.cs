@@ -16,7 +16,7 @@ namespace Belvoro.Components.Pages
 {
     [Microsoft.AspNetCore.Components.Layout(typeof(Layout.IndependenceLayout))]
     [Route("/login")]
-    public class Login : StoreRoot
+    public class Login : StoreRoot, IDisposable
     {
         [Inject] IJSRuntime JS { get; set; }
         [Inject] private NavigationManager nav { get; set; }
@@ -97,7 +97,7 @@ namespace Belvoro.Components.Pages
                     PhoneNumber = "+86" + order.phoneNumber,
                     Purpose = "VerificationCode"
                 };
-                response = sdk.RenewVerificationCodeAsync(data).Result;
+                response = await sdk.RenewVerificationCodeAsync(data);
             }
             else
             {
@@ -106,7 +106,7 @@ namespace Belvoro.Components.Pages
                     PhoneNumber = "+86" + order.phoneNumber,
                     Purpose = "VerificationCode"
                 };
-                response = sdk.RegenerateResetPasswordTokenAsync(data).Result;
+                response = await sdk.RegenerateResetPasswordTokenAsync(data);
             }
 
             // Success and failure are decided from the status code alone; the failure handler
@@ -153,6 +153,12 @@ namespace Belvoro.Components.Pages
         {
             await Task.Run(async () =>
             {
+                // Register and reset need the repeated password to match before anything is sent.
+                if (loginform != "登录" && order.pwd != order.pwd2)
+                {
+                    NotificationService?.Notify(new NotificationMessage() { Severity = NotificationSeverity.Info, Summary = buttonTitle, Detail = "两次输入的密码不一致", Duration = 4000 });
+                    return;
+                }
                 switch (loginform)
                 {
                     case "登录":
@@ -278,11 +284,17 @@ namespace Belvoro.Components.Pages
 
                 }
                 // Runs after every branch of the switch, including a failed request, so the submit
-                // button becomes usable again.
+                // button becomes usable again, and the form is redrawn to show it.
                 isbusySubmit = false;
+                await InvokeAsync(StateHasChanged);
             });
         }
         public bool isbusySubmit = false;
+
+        /// <summary>
+        /// Stops a running SMS countdown when the page is left.
+        /// </summary>
+        public void Dispose() => PhoneVerifyNameTimer?.Dispose();
         /// <summary>
         /// Any name other than 登录 or 注册 is treated as the reset form; the same string decides which
         /// fields BuildForm renders and which request submit sends.

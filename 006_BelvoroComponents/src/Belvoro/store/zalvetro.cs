@@ -248,13 +248,13 @@ namespace Belvoro.store
         /// </summary>
         public async Task InitListCatalogs()
         {
-            // .Result waits for the call to finish before this method goes on.
+            // The call is awaited, so this method goes on only once it has finished.
             ListAIAnyimageCatalogJsonResponse response =
-		        sdk.ListCatalogsAsync(new AuthorizationJsonRequest() {
+		        await sdk.ListCatalogsAsync(new AuthorizationJsonRequest() {
 		            AccessToken = StoreRoot.StoreUser.accessToken,
 		            WorkspaceCode = StoreRoot.StoreUser.workspaceCode,
 		            UserCode = StoreRoot.StoreUser.userCode
-		        }).Result;
+		        });
             new Belvoro.common.axios(response.StatusCode).
                 then(() =>
                 {
@@ -290,13 +290,12 @@ namespace Belvoro.store
         {
 
             // The file is named after MessageId, so saving the same message again overwrites the
-            // earlier file. The extension is taken from the second dot-separated part of the
+            // earlier file. The extension is taken from the last dot-separated part of the
             // download name.
-            await System.IO.File.WriteAllBytesAsync(System.IO.Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDcim).Path, MessageId.ToString() + "." + fileContentResult.FileDownloadName.Split(".")[1]), fileContentResult.FileContents);
-            // Scanning the DCIM folder lets the phone's gallery apps see the new file.
-            MediaScannerConnection.ScanFile(Android.App.Application.Context, [
-                        Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDcim).Path
-                    ], null, null);
+            var fileName = System.IO.Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDcim).Path, MessageId.ToString() + "." + fileContentResult.FileDownloadName.Split(".").Last());
+            await System.IO.File.WriteAllBytesAsync(fileName, fileContentResult.FileContents);
+            // Scanning the new file lets the phone's gallery apps see it.
+            MediaScannerConnection.ScanFile(Android.App.Application.Context, [fileName], null, null);
         }
 
 
@@ -307,7 +306,7 @@ namespace Belvoro.store
         public async Task showMyImageLibrary(int skip)
         {
             // Each call asks for one page of 15 messages starting at skip.
-            GetAIAnyimageMessageJsonResponse MessagesResponse = sdk.GetMessagesAsync(new GetAIAnyimageMessageJsonRequest()
+            GetAIAnyimageMessageJsonResponse MessagesResponse = await sdk.GetMessagesAsync(new GetAIAnyimageMessageJsonRequest()
             {
                 AccessToken = StoreUser.accessToken,
                 WorkspaceCode = StoreUser.workspaceCode,
@@ -317,7 +316,7 @@ namespace Belvoro.store
                 NickName = StoreUser.nickName,
                 Skip = skip,
 				Limit = 15,
-			}).Result;
+			});
 
             new Belvoro.common.axios(MessagesResponse.StatusCode).then(()=> {
                 // The loaded page replaces the current list rather than being appended to it.
@@ -340,6 +339,7 @@ namespace Belvoro.store
                 if (CurrentSpeech == speakContent)
                 {
                     CancelSpeech();
+                    CurrentSpeech = "";
                     return;
                 }
                 // Stops any other speech that is still playing before the new text starts.
@@ -353,7 +353,7 @@ namespace Belvoro.store
 
                 await TextToSpeech.Default.SpeakAsync(speakContent, cancelToken: cancellationToken);
                 // Runs only when speech finishes normally. A cancel throws, and then CurrentSpeech
-                // is not cleared here.
+                // is left to whoever cancelled.
                 CurrentSpeech = "";
                 await this.InvokeAsync(this.StateHasChanged);
             }
@@ -362,6 +362,8 @@ namespace Belvoro.store
             }
             catch (Exception)
             {
+                CurrentSpeech = "";
+                await this.InvokeAsync(this.StateHasChanged);
             }
             finally
             {

@@ -97,7 +97,7 @@ namespace Belvoro.Components.Pages.Components
                 contentBuilder.OpenComponent<RadzenText>(0);
                 contentBuilder.AddComponentParameter(1, "class", "w-100 ");
                 contentBuilder.AddComponentParameter(2, "TextStyle", TextStyle.Subtitle1);
-                contentBuilder.AddAttribute(3, "ChildContent", (RenderFragment)(textBuilder => textBuilder.AddContent(0, new MarkupString(item?.Responses[0].Choices[0].Text))));
+                contentBuilder.AddAttribute(3, "ChildContent", (RenderFragment)(textBuilder => textBuilder.AddContent(0, item?.Responses[0].Choices[0].Text)));
                 contentBuilder.CloseComponent();
                 contentBuilder.OpenComponent<RadzenStack>(4);
                 contentBuilder.AddComponentParameter(5, "JustifyContent", JustifyContent.SpaceBetween);

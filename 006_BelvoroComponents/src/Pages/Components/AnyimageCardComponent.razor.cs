@@ -53,11 +53,11 @@ namespace Belvoro.Components.Pages.Components
                 card.AddAttribute(10, "ChildContent", (RenderFragment)(content =>
                 {
                     var dcimFolder = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDcim);
-                    // The local file name is the message id plus the text after the first dot of
+                    // The local file name is the message id plus the text after the last dot of
                     // ImageLocation. For example, id 123 with "abc.png" gives "123.png". It must
                     // match the path built in OnDownloadImage, or a saved picture is never found
-                    // again. An ImageLocation without a dot throws IndexOutOfRangeException here.
-                    string localPath = Path.Combine(dcimFolder.Path, item.Response.MessageId.ToString() + "." + item.Response.ImageLocation.Split(".")[1]);
+                    // again.
+                    string localPath = Path.Combine(dcimFolder.Path, item.Response.MessageId.ToString() + "." + item.Response.ImageLocation.Split(".").Last());
 
                     // A saved original is shown in preference to the thumbnail. Either way the
                     // image comes from data the app already holds, with no network fetch.
@@ -332,6 +332,7 @@ namespace Belvoro.Components.Pages.Components
             catch (Exception exception)
             {
                 // Possible that clipboard service is unavailable.
+                NotificationService?.Notify(new NotificationMessage() { Severity = NotificationSeverity.Info, Summary = "复制失败", Detail = exception.Message, Duration = 4000 });
             }
             finally
             {
@@ -361,7 +362,7 @@ namespace Belvoro.Components.Pages.Components
                     var picturesPath = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDcim);
                     // Must build the same path as the render code so that both agree on whether
                     // the image is already saved.
-                    path = Path.Combine(picturesPath.Path, item.Response.MessageId.ToString() + "." + item.Response.ImageLocation.Split(".")[1]);
+                    path = Path.Combine(picturesPath.Path, item.Response.MessageId.ToString() + "." + item.Response.ImageLocation.Split(".").Last());
                     if (!File.Exists(path))
                     {
                         // The original is requested only when it is not already on disk. The

@@ -395,11 +395,13 @@ namespace Belvoro.Components.Pages.Components
         [Parameter]
         public EventCallback<StabilityAIStableDiffusionXLMasking2ImageQLJsonRequest> MaskCreateImage { get; set; }
 
+        [Inject]
+        private NotificationService NotificationService { get; set; }
+
         private async Task OnSubmitCreateImageClick(MouseEventArgs args)
         {
-            // The body runs on a thread-pool thread, so each re-render goes through
-            // InvokeAsync(StateHasChanged) to get back onto the renderer's dispatcher.
-            await Task.Run(async () =>
+            // The body runs on the renderer's dispatcher, so the parent's callbacks and the
+            // re-renders they cause stay on it.
             {
                 // 清楚提示弹窗的提示词
                 ClearMessage();
@@ -417,7 +419,7 @@ namespace Belvoro.Components.Pages.Components
                 {
                     // The text, image and mask callbacks fire in that order, each awaited and
                     // built from the same settings. If one throws, the later ones are skipped, the
-                    // empty catch swallows the exception, and finally still clears IsCreating.
+                    // failure is notified, and finally still clears IsCreating.
                     // Each request gets its own array from prompts.ToArray(), but the
                     // WeightedPromptQLJsonObject items inside are shared.
                     var prompts = new List<WeightedPromptQLJsonObject>
@@ -534,17 +536,18 @@ namespace Belvoro.Components.Pages.Components
                         AccessToken = StoreUser.accessToken
                     });
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    NotificationService?.Notify(new NotificationMessage { Severity = NotificationSeverity.Info, Summary = "生成失败", Detail = ex.Message, Duration = 4000 });
                 }
                 finally
                 {
-                    // Runs after success and after a swallowed failure alike, so the button
-                    // re-enables after any attempt that got past the prompt check.
+                    // Runs after success and after a failure alike, so the button re-enables
+                    // after any attempt that got past the prompt check.
                     IsCreating = false;
                     await InvokeAsync(StateHasChanged);
                 }
-            });
+            }
         }
     }
 }

@@ -181,8 +181,7 @@ namespace Belvoro.Components.Pages.Components
 		}
 		/// <summary>
 		/// Loads the session list on a thread-pool thread and blocks on the SDK call with .Result.
-		/// The handlers then assign Chats without calling StateHasChanged, so the list appears only
-		/// on a later render.
+		/// The handlers assign Chats, and the list is rendered once the load has finished.
 		/// </summary>
 		public async Task Refresh()
 		{
@@ -208,6 +207,7 @@ namespace Belvoro.Components.Pages.Components
 				});
 
 			});
+			await InvokeAsync(StateHasChanged);
 		}
 
 		protected override async void OnInitialized()
@@ -227,8 +227,8 @@ namespace Belvoro.Components.Pages.Components
 				NickName = StoreRoot.StoreUser.nickName,
 				AdditionalContentDetection = ["HUAWEI"]
 			};
-			// Blocks the calling thread on the SDK call until the session is fetched.
-			var response = StoreRoot.sdk.GetAIAnychatSessionAsync(request).Result;
+			// Waits for the session to be fetched without blocking the calling thread.
+			var response = await StoreRoot.sdk.GetAIAnychatSessionAsync(request);
 			new common.axios(response.StatusCode)
 				.then(async () =>
 				{

@@ -438,7 +438,7 @@ namespace Belvoro.Components.Pages.PersonalCenter
                     m_DiscountAmount = 0.0M;
                     // The check always covers one unit at the full list price. The server returns
                     // the payable amount and the discount for that.
-                    response = sdk.CheckCoupon(new()
+                    response = await sdk.CheckCoupon(new()
                     {
                         AccessToken = StoreUser.accessToken,
                         UserCode = StoreUser.userCode,
@@ -447,7 +447,7 @@ namespace Belvoro.Components.Pages.PersonalCenter
                         ProductNum = 1,
                         TotalAmount = m_CurrentProduct.Price,
                         AgencyCouponUsingCode = m_UsingCode
-                    }).Result;
+                    });
                     // On success the server's amounts replace the local ones. On failure the
                     // status description goes both into the alert and into a notification.
                     new common.axios(response.StatusCode).then(() =>

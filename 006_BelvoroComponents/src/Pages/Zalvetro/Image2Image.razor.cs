@@ -286,8 +286,9 @@ namespace Belvoro.Components.Pages.Zalvetro
             }
             var FScaleSize = Size.Empty;
             var FNewSize = Size.Empty;
-            // Started before the dialog opens, so the decode and encode work runs off the UI
-            // thread while the spinner shows.
+            // The dialog opens before the work starts, so a quick resize cannot close it before it
+            // is shown; the decode and encode work runs off the UI thread while the spinner shows.
+            var busyDialog = this.BusyDialog();
             _ = Task.Run(async () =>
             {
                 try
@@ -327,20 +328,23 @@ namespace Belvoro.Components.Pages.Zalvetro
 
                     await source.SaveAsPngAsync(memStream, encoder);
                     FImageBuffer = memStream.ToArray();
-                    // The prefix is put back so that ImageCreateImage can strip everything up to
+                    // A PNG prefix is put back so that ImageCreateImage can strip everything up to
                     // the first comma again.
-                    m_InitialStageImageAsBase64 = values[0] + "," + Convert.ToBase64String(FImageBuffer);
+                    m_InitialStageImageAsBase64 = "data:image/png;base64," + Convert.ToBase64String(FImageBuffer);
                     // Closing the dialog completes the awaited BusyDialog in OnChange.
                     DialogService.Close();
                 }
                 catch(Exception ex)
                 {
                     // The dialog must also close on a failed decode or encode. It cannot be
-                    // dismissed with Esc, so otherwise it would stay open.
+                    // dismissed with Esc, so otherwise it would stay open. The unusable upload is
+                    // dropped, so it is never sent.
+                    m_InitialStageImageAsBase64 = null;
+                    NotificationService?.Notify(new NotificationMessage { Severity = NotificationSeverity.Info, Summary = "图片无法读取", Detail = ex.Message, Duration = 4000 });
                     DialogService.Close();
                 }
             });
-            await this.BusyDialog();
+            await busyDialog;
         }
         /// <summary>
         /// Shows a spinner dialog with no title. The returned task completes only when some caller
@@ -382,7 +386,7 @@ namespace Belvoro.Components.Pages.Zalvetro
         /// Does nothing until an image has been chosen. The previous result is cleared and
         /// re-rendered first, so an old card is not shown next to a new request.
         /// </summary>
-        public void ImageCreateImage(StabilityAIStableDiffusionXLImage2ImageQLJsonRequest requestJson)
+        public async Task ImageCreateImage(StabilityAIStableDiffusionXLImage2ImageQLJsonRequest requestJson)
         {
             if (string.IsNullOrEmpty(m_InitialStageImageAsBase64))
             {
@@ -400,7 +404,7 @@ namespace Belvoro.Components.Pages.Zalvetro
             requestJson.Prompt.ImageStrength = (float)this.Slider / 100;
             try
             {
-                var res = StoreRoot.sdk.StabilityAIStableDiffusionXLImage2ImageAsync(requestJson).Result;
+                var res = await StoreRoot.sdk.StabilityAIStableDiffusionXLImage2ImageAsync(requestJson);
 
                 new axios(res.StatusCode)
                     .then(async () =>
@@ -422,7 +426,7 @@ namespace Belvoro.Components.Pages.Zalvetro
                             };
                             // This local item is the download response and shadows the field. The
                             // field that drives the result column is set through this.item below.
-                            var item = sdk.GetOriginImageAsync(jsonRequest).Result;
+                            var item = await sdk.GetOriginImageAsync(jsonRequest);
                             // An empty ContentType is treated as no picture. Nothing is downloaded
                             // and the result column stays hidden.
                             if (String.IsNullOrEmpty(item.ContentType))
@@ -431,17 +435,18 @@ namespace Belvoro.Components.Pages.Zalvetro
                             }
                             else
                             {
-                                this.downloadImage(item,res.Result.MessageId.Value);                              
+                                await this.downloadImage(item,res.Result.MessageId.Value);
                                     String dcimDirectoryPath = "";
                                     // The public DCIM path is read only to tell the user where to
                                     // look in the notification.
                                     dcimDirectoryPath = global::Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDcim).Path;
                                     NotificationService?.Notify(new NotificationMessage { Style = "word-wrap: break-word;overflow: hidden;", Severity = NotificationSeverity.Info, Summary = "下载成功", Detail = "图片存储在" + dcimDirectoryPath + "", Duration = 10000 });
                                 
-                                this.showMyImageLibrary(0);
+                                await this.showMyImageLibrary(0);
                                 // The card is picked from StoreZalvetro.PictureList by this
                                 // generation's MessageId. If no entry matches, First throws into
-                                // the catch below and item stays null, so no card is shown.
+                                // the catch below, which reports it, and item stays null, so no
+                                // card is shown.
                                 this.item = StoreZalvetro.PictureList.Where(m => m.Response.MessageId == res.Result.MessageId).First();
                                 // Re-render first so the card is in the DOM before "layoutBody" is
                                 // scrolled to the bottom.
@@ -451,7 +456,7 @@ namespace Belvoro.Components.Pages.Zalvetro
                         }
                         catch (Exception ex)
                         {
-
+                            NotificationService?.Notify(new NotificationMessage { Severity = NotificationSeverity.Info, Summary = "生成失败", Detail = ex.Message, Duration = 4000 });
                         }
                     })
                     .Catch(() =>

@@ -220,8 +220,7 @@ namespace Belvoro.Components.Pages.Zalvetro
             {
                 return;
             }
-            // Expects a data URL of the form "prefix,base64". values[0] keeps the prefix so the
-            // re-encoded image can be joined back onto it further down.
+            // Expects a data URL of the form "prefix,base64". values[1] holds the upload's bytes.
             var values = value.Split(",");
             byte[] FImageBuffer = Convert.FromBase64String(values[1]);
             try
@@ -239,9 +238,11 @@ namespace Belvoro.Components.Pages.Zalvetro
 
             System.Drawing.Size FScaleSize = System.Drawing.Size.Empty;
             System.Drawing.Size FNewSize = System.Drawing.Size.Empty;
-            // This task is not awaited. BusyDialog below opens a dialog that does not return until
+            // This task is not awaited. BusyDialog opens a dialog that does not return until
             // Close is called, so every path inside the task, success or failure, has to call
-            // DialogService.Close or the page stays blocked.
+            // DialogService.Close or the page stays blocked. The dialog opens before the task
+            // starts, so a quick resize cannot close it before it is shown.
+            var busyDialog = this.BusyDialog();
             Task.Run(async () =>
             {
                 try
@@ -284,23 +285,27 @@ namespace Belvoro.Components.Pages.Zalvetro
                         };
                         await img.SaveAsPngAsync(result, pngEncoder);
                         FImageBuffer = result.ToArray();
-                        // The upload's original prefix is reused unchanged in front of the new PNG
-                        // bytes. This replaces the value ValueChanged stored from the raw upload.
-                        this.m_InitialStageImageAsBase64 = $"{values[0]},{Convert.ToBase64String(FImageBuffer)}";
+                        // A PNG prefix goes in front of the new PNG bytes. This replaces the value
+                        // ValueChanged stored from the raw upload.
+                        this.m_InitialStageImageAsBase64 = $"data:image/png;base64,{Convert.ToBase64String(FImageBuffer)}";
                         DialogService.Close(null);
                     }catch (Exception ex)
                     {
+                        this.m_InitialStageImageAsBase64 = null;
+                        NotificationService?.Notify(new NotificationMessage { Severity = NotificationSeverity.Info, Summary = "图片无法读取", Detail = ex.Message, Duration = 4000 });
                         DialogService.Close(null);
                     }
 
                 }
                 catch (Exception ex)
                 {
+                    this.m_InitialStageImageAsBase64 = null;
+                    NotificationService?.Notify(new NotificationMessage { Severity = NotificationSeverity.Info, Summary = "图片无法读取", Detail = ex.Message, Duration = 4000 });
                     DialogService.Close(null);
                 }
             });
             // The busy dialog ignores Esc, so only the background task can end it.
-            await this.BusyDialog();
+            await busyDialog;
         }
         /// <summary>
         /// Completes only when the dialog is closed.
@@ -333,7 +338,7 @@ namespace Belvoro.Components.Pages.Zalvetro
         private void OnError(UploadErrorEventArgs args, string name)
         {
         }
-        public void MaskCreateImage(StabilityAIStableDiffusionXLMasking2ImageQLJsonRequest requestJson)
+        public async Task MaskCreateImage(StabilityAIStableDiffusionXLMasking2ImageQLJsonRequest requestJson)
         {
 
             // With no picture chosen, the request is dropped without any notice.
@@ -354,7 +359,7 @@ namespace Belvoro.Components.Pages.Zalvetro
             try
             {
 
-                var res = sdk.StabilityAIStableDiffusionXLMasking2ImageAsync(requestJson).Result;
+                var res = await sdk.StabilityAIStableDiffusionXLMasking2ImageAsync(requestJson);
                 new common.axios(res.StatusCode).then(() =>
                 {
 
@@ -364,7 +369,7 @@ namespace Belvoro.Components.Pages.Zalvetro
                     {
                         // The library is reloaded first, so StoreZalvetro.PictureList holds the entry
                         // whose Response.MessageId matches the one just returned.
-                        showMyImageLibrary(0);
+                        await showMyImageLibrary(0);
                         item = StoreZalvetro.PictureList.Where(m => m.Response.MessageId == res.Result.MessageId).First();
                         await InvokeAsync(StateHasChanged);
                         // Needs a scrollToBottom function available to JS interop that accepts the

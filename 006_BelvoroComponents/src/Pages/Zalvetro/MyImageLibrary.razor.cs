@@ -39,11 +39,11 @@ namespace Belvoro.Components.Pages.Zalvetro
 
         async Task PageChanged(PagerEventArgs args)
         {
-            await Task.Run(() =>
+            await Task.Run(async () =>
            {
                // The page is loaded before pageIndex and pageSkip are updated. The stored offset
                // is the one a later delete reloads with.
-               showMyImageLibrary(args.Skip);
+               await showMyImageLibrary(args.Skip);
                pageIndex = args.PageIndex;
                pageSkip = args.Skip;
            });
@@ -74,10 +74,9 @@ namespace Belvoro.Components.Pages.Zalvetro
                 await Microsoft.Maui.ApplicationModel.DataTransfer.Clipboard.SetTextAsync(data);
                 NotificationService?.Notify(new NotificationMessage { Detail = "提示语已经被复制到剪切板。", Duration = 5000, Severity = NotificationSeverity.Success });
             }
-            catch (Exception)
+            catch (Exception exception)
             {
-
-
+                NotificationService?.Notify(new NotificationMessage { Severity = NotificationSeverity.Info, Summary = "复制失败", Detail = exception.Message, Duration = 4000 });
             }
             finally
             {
@@ -96,10 +95,9 @@ namespace Belvoro.Components.Pages.Zalvetro
                 {
                     string fullFileName = "";
                     // The saved file is named after the message id, with the extension taken from
-                    // the text after the first dot in ImageLocation. For example, "abc.png" gives
-                    // "<id>.png". A location with no dot makes Split return one element, so [1]
-                    // throws and the catch reports a failed download.
-                    fullFileName = System.IO.Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDcim).Path, item.Response.MessageId + "." + item.Response.ImageLocation.Split(".")[1]);
+                    // the text after the last dot in ImageLocation. For example, "abc.png" gives
+                    // "<id>.png".
+                    fullFileName = System.IO.Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDcim).Path, item.Response.MessageId + "." + item.Response.ImageLocation.Split(".").Last());
                     // The existence check makes a repeat download only report the local path and
                     // never call the server again.
                     if (!File.Exists(fullFileName))
@@ -169,13 +167,17 @@ namespace Belvoro.Components.Pages.Zalvetro
                     // deleted picture drops out without moving to another page.
                     new axios(response.StatusCode).then(async () =>
                     {
-                        showMyImageLibrary(pageSkip);
+                        await showMyImageLibrary(pageSkip);
                         await InvokeAsync(StateHasChanged);
                         NotificationService?.Notify(new NotificationMessage { Severity = NotificationSeverity.Info, Summary = $"删除成功", Detail = response?.StatusDescription ?? $"删除失败", Duration = 4000 });
                     }).Catch(() =>
                     {
                         NotificationService?.Notify(new NotificationMessage { Severity = NotificationSeverity.Info, Summary = $"删除失败", Detail = response?.StatusDescription ?? $"请求失败", Duration = 4000 });
                     });
+                }
+                catch (Exception)
+                {
+                    NotificationService?.Notify(new NotificationMessage { Severity = NotificationSeverity.Info, Summary = $"删除失败", Detail = $"请求失败", Duration = 4000 });
                 }
                 finally
                 {
@@ -208,7 +210,7 @@ namespace Belvoro.Components.Pages.Zalvetro
             {
                 // When no catalog is selected yet, the catalogs are initialised before the first
                 // page is fetched.
-                InitListCatalogs();
+                await InitListCatalogs();
                 await Task.Run(() =>
                 {
                     return showMyImageLibrary(0);

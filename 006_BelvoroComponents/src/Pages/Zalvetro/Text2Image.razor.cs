@@ -263,7 +263,7 @@ namespace Belvoro.Components.Pages.Zalvetro
                 form.AddAttribute(104, "ValueChanged", EventCallback.Factory.Create<string>(this, value => { m_PromptText = value; }));
                 form.AddAttribute(105, "ValueExpression", (Expression<Func<string>>)(() => m_PromptText));
                 form.CloseComponent();
-                form.AddMarkupContent(106, "\r\n\r\n                            <hr clss=\"w-100\">\r\n\r\n                            ");
+                form.AddMarkupContent(106, "\r\n\r\n                            <hr class=\"w-100\">\r\n\r\n                            ");
 
                 form.OpenComponent<RadzenRow>(107);
                 form.AddAttribute(108, "AlignItems", AlignItems.Center);
@@ -577,7 +577,7 @@ namespace Belvoro.Components.Pages.Zalvetro
         /// generation request, then fetches the original image, saves it and shows it as the new
         /// card.
         /// </summary>
-        public void CreateTextImage(StabilityAIStableDiffusionXLText2ImageQLJsonRequest requestJson)
+        public async Task CreateTextImage(StabilityAIStableDiffusionXLText2ImageQLJsonRequest requestJson)
         {
             // Cleared first so the previous result is not shown alongside a new request.
             item = null;
@@ -591,9 +591,9 @@ namespace Belvoro.Components.Pages.Zalvetro
             requestJson.Prompt.Height = int.Parse(selectSizeText[1]);
             try
             {
-                // The SDK call is waited on synchronously, so CreateTextImage does not return
-                // until the generation response has arrived.
-                var res = sdk.StabilityAIStableDiffusionXLText2ImageAsync(requestJson).Result;
+                // The SDK call is awaited, so CreateTextImage does not complete until the
+                // generation response has arrived.
+                var res = await sdk.StabilityAIStableDiffusionXLText2ImageAsync(requestJson);
                 // The status code is passed to axios, and it decides whether the then branch or
                 // the Catch branch runs.
                 new Belvoro.common.axios(res.StatusCode)
@@ -601,7 +601,7 @@ namespace Belvoro.Components.Pages.Zalvetro
                     // The original image is fetched with the current user's identity from
                     // StoreUser and the MessageId from the generation response. That MessageId
                     // also links the result to its entry in PictureList below.
-                    var originImage = sdk.GetOriginImageAsync(new GetAIAnyimageOriginImageJsonRequest
+                    var originImage = await sdk.GetOriginImageAsync(new GetAIAnyimageOriginImageJsonRequest
                     {
                         AccessToken = StoreUser.accessToken,
                         WorkspaceCode = StoreUser.workspaceCode,
@@ -611,7 +611,7 @@ namespace Belvoro.Components.Pages.Zalvetro
                         CatalogId = StoreZalvetro.catalogId,
                         ClientId = null,
                         MessageId = res.Result.MessageId.Value
-                    }).Result;
+                    });
                     // If the returned ContentType is empty, nothing is saved, no notification
                     // appears and item stays null, so no card is shown.
                     if (!string.IsNullOrEmpty(originImage.ContentType))
@@ -631,7 +631,7 @@ namespace Belvoro.Components.Pages.Zalvetro
                         });
                         // The lookup below uses First, so after showMyImageLibrary(0), PictureList
                         // must hold an entry with this MessageId, or First throws.
-                        showMyImageLibrary(0);
+                        await showMyImageLibrary(0);
                         item = StoreZalvetro.PictureList.Where(m => m.Response.MessageId == res.Result.MessageId).First();
                         // The render is awaited before the scroll, so the new card is already on
                         // the page when scrollToBottom runs on layoutBody.
