@@ -52,7 +52,7 @@ namespace Belvoro.Components.Pages.Zalvetro
         private bool m_IsDisabled = false;
         /// <summary>
         /// Copies the prompt texts of one picture to the clipboard, one per line. Any failure is
-        /// swallowed silently, and the buttons are re-enabled in every case.
+        /// reported in a notification, and the buttons are re-enabled in every case.
         /// </summary>
         async Task OnCopy(string[] text)
         {
