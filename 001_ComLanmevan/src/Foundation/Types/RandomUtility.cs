@@ -287,8 +287,8 @@ namespace Com.Lanmevan.Foundation.Types
                 char[] buffer = new char[length];
                 for (int i = 0; i < buffer.Length; i++)
                 {
-                    // GetRandom can return its maxVal, so unlike RandomString every character in
-                    // the set can be chosen.
+                    // GetRandom can return its maxVal, so every character in the set can be
+                    // chosen.
                     int val = RandomUtility.GetRandom(0, totalchars.Length - 1);
                     if (val >= 0 && val < totalchars.Length)
                     {
