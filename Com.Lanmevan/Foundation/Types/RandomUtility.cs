@@ -127,7 +127,7 @@ namespace Com.Lanmevan.Foundation.Types
         /// Gets an unique string.
         /// </summary>
         /// <returns>System.String.</returns>
-        public static string GetUniqueString() => "_L" + RandomUtility.RandomString(14, Charset.Lower | Charset.Digit);
+        public static string GetUniqueString() => "_L" + RandomString(14, Charset.Lower | Charset.Digit);
 
         /// <summary>
         /// Returns a random Single-precision floating point number between
@@ -142,8 +142,7 @@ namespace Com.Lanmevan.Foundation.Types
             RandomNumberGenerator.Fill(buffer);
             // Keeps the top 53 bits and scales by 2^-53, so every result is an exact double in [0,
             // 1); e.g. all-ones bits give (2^53 - 1) / 2^53, just under 1.0.
-            double val = (BitConverter.ToUInt64(buffer, 0) >> 11) * (1.0 / (1UL << 53));
-            return val;
+            return (BitConverter.ToUInt64(buffer, 0) >> 11) * (1.0 / (1UL << 53));
         }
 
         /// <summary>
@@ -233,7 +232,7 @@ namespace Com.Lanmevan.Foundation.Types
                 {
                     // TryNext never returns maxValue, so the upper bound is Length and every
                     // character of the set can be picked.
-                    if (RandomUtility.TryNext(0, totalchars.Length, out var result))
+                    if (TryNext(0, totalchars.Length, out var result))
                     {
                         if (result >= 0 && result < totalchars.Length)
                         {
@@ -289,7 +288,7 @@ namespace Com.Lanmevan.Foundation.Types
                 {
                     // GetRandom can return its maxVal, so every character in the set can be
                     // chosen.
-                    int val = RandomUtility.GetRandom(0, totalchars.Length - 1);
+                    int val = GetRandom(0, totalchars.Length - 1);
                     if (val >= 0 && val < totalchars.Length)
                     {
                         buffer[i] = totalchars[val];
@@ -317,7 +316,7 @@ namespace Com.Lanmevan.Foundation.Types
             {
                 // The try block guards only the conversion and fold; a false return means an
                 // exception was logged.
-                value = System.BitConverter.ToInt32(buffer);
+                value = BitConverter.ToInt32(buffer);
                 // The same fold as NextInt32: a negative draw loses its sign bit.
                 if (value < 0)
                 {
@@ -345,7 +344,7 @@ namespace Com.Lanmevan.Foundation.Types
             bool result = false;
             try
             {
-                value = System.BitConverter.ToInt64(buffer);
+                value = BitConverter.ToInt64(buffer);
                 // The 64-bit fold; long.MinValue becomes 0, so no negative result comes out of this
                 // path.
                 if (value < 0)
@@ -398,7 +397,7 @@ namespace Com.Lanmevan.Foundation.Types
             {
                 // The difference is taken in long so that a span such as
                 // int.MinValue..int.MaxValue (2^32 - 1) does not overflow int.
-                long rangeSize = (long)maxValue - (long)minValue;
+                long rangeSize = (long)maxValue - minValue;
 
                 //No need to check for long values.
                 if (rangeSize <= int.MaxValue)
@@ -444,7 +443,7 @@ namespace Com.Lanmevan.Foundation.Types
             else
             {
                 // A span wider than long.MaxValue wraps to a negative distance.
-                long distance = unchecked((long)maxValue - (long)minValue);
+                long distance = unchecked(maxValue - minValue);
                 if (distance < 0)
                 {
                     return false;
@@ -475,7 +474,7 @@ namespace Com.Lanmevan.Foundation.Types
             {
                 return false;
             }
-            double range = (double)maxValue - (double)minValue;
+            double range = (double)maxValue - minValue;
             // Ranges that fit in float use the 53-bit fraction; wider ones switch to
             // TryNextLargeRangeValue.
             if (range <= float.MaxValue)
@@ -644,19 +643,18 @@ namespace Com.Lanmevan.Foundation.Types
                 return source.First();
             }
             // 2 or more items.
-            var tickcount = RandomNumberGenerator.GetInt32(count);
-            if (tickcount < 0)
+            var index = RandomNumberGenerator.GetInt32(count);
+            if (index < 0)
             {
                 return source.First();
             }
-            else if (tickcount >= count)
+            else if (index >= count)
             {
                 return source.Last();
             }
             else
             {
-                var source_list = source.ToList();
-                return source_list[tickcount];
+                return source.ToList()[index];
             }
         }
     }
