@@ -10,9 +10,9 @@ namespace Com.Lanmevan.Foundation.BaseTypes.Enums
         Chat = 1,
         Article = 2,
         Promotion = 3,
-        Image = unchecked((int)0x70000000),
-        Speech = unchecked((int)0x71000000),
-        Video = unchecked((int)0x72000000),
+        Image = 0x70000000,
+        Speech = 0x71000000,
+        Video = 0x72000000,
     }
 
     /// <summary>
@@ -22,33 +22,33 @@ namespace Com.Lanmevan.Foundation.BaseTypes.Enums
     public enum AIContentPartKind
     {
         Unknown = 0,
-        Chat = unchecked((int)0x00010000),
+        Chat = 0x00010000,
 
         /// <summary>
         /// A family member with a zero low half, like Article 0x00020000, names the whole family
         /// rather than one part.
         /// </summary>
-        Article = unchecked((int)0x00020000),
-        ArticleKeyword = unchecked((int)0x00020001),
-        ArticleIdea = unchecked((int)0x00020002),
-        ArticleBrief = unchecked((int)0x00020003),
-        ArticleHeadline = unchecked((int)0x00020004),
-        ArticleOutline = unchecked((int)0x00020005),
-        ArticleSection = unchecked((int)0x00020006),
-        ArticleSubheading = unchecked((int)0x00020007),
-        ArticleSectionBody = unchecked((int)0x00020008),
+        Article = 0x00020000,
+        ArticleKeyword = 0x00020001,
+        ArticleIdea = 0x00020002,
+        ArticleBrief = 0x00020003,
+        ArticleHeadline = 0x00020004,
+        ArticleOutline = 0x00020005,
+        ArticleSection = 0x00020006,
+        ArticleSubheading = 0x00020007,
+        ArticleSectionBody = 0x00020008,
         /// <summary>
         /// Completion sits at part 0x10, leaving 0x09 to 0x0F unused inside the Article family.
         /// </summary>
-        ArticleCompletion = unchecked((int)0x00020010),
+        ArticleCompletion = 0x00020010,
 
         /// <summary>
         /// Promotion is family 0x0004, so the family value is a power of two alongside Chat 0x0001
         /// and Article 0x0002.
         /// </summary>
-        Promotion = unchecked((int)0x00040000),
-        PromotionSEOKeyword = unchecked((int)0x00040001),
-        PromotionKeywordOptimizationReport = unchecked((int)0x00040002),
+        Promotion = 0x00040000,
+        PromotionSEOKeyword = 0x00040001,
+        PromotionKeywordOptimizationReport = 0x00040002,
     }
 
     public enum AIContentDealKind
