@@ -127,7 +127,7 @@ public class Anyspeech : ComponentBase
                                 row.OpenElement(52, "div");
                                 // The label beside the pitch slider shows the raw 0..100 value
                                 // with no unit.
-                                row.AddContent(53, Slider);
+                                row.AddContent(53, SpeechPitch);
                                 row.CloseElement();
                             }));
                             form.CloseComponent();
@@ -139,9 +139,9 @@ public class Anyspeech : ComponentBase
                             // at render time.
                             form.AddAttribute(57, "Min", 0m);
                             form.AddAttribute(58, "Max", 100m);
-                            form.AddAttribute(59, "Value", Slider);
-                            form.AddAttribute(60, "ValueChanged", EventCallback.Factory.Create<int>(this, value => Slider = value));
-                            form.AddAttribute(61, "ValueExpression", (Expression<Func<int>>)(() => Slider));
+                            form.AddAttribute(59, "Value", SpeechPitch);
+                            form.AddAttribute(60, "ValueChanged", EventCallback.Factory.Create<int>(this, value => SpeechPitch = value));
+                            form.AddAttribute(61, "ValueExpression", (Expression<Func<int>>)(() => SpeechPitch));
                             form.CloseComponent();
 
                             form.OpenComponent<RadzenStack>(63);
@@ -153,7 +153,7 @@ public class Anyspeech : ComponentBase
                                 row.OpenElement(68, "div");
                                 // Volume is shown as the raw slider value followed by a percent
                                 // sign, for example 50 renders as 50%.
-                                row.AddContent(69, Slider2);
+                                row.AddContent(69, SpeechVolume);
                                 row.AddContent(70, "%");
                                 row.CloseElement();
                             }));
@@ -162,9 +162,9 @@ public class Anyspeech : ComponentBase
                             form.AddAttribute(73, "class", "w-100");
                             form.AddAttribute(74, "Min", 0m);
                             form.AddAttribute(75, "Max", 100m);
-                            form.AddAttribute(76, "Value", Slider2);
-                            form.AddAttribute(77, "ValueChanged", EventCallback.Factory.Create<int>(this, value => Slider2 = value));
-                            form.AddAttribute(78, "ValueExpression", (Expression<Func<int>>)(() => Slider2));
+                            form.AddAttribute(76, "Value", SpeechVolume);
+                            form.AddAttribute(77, "ValueChanged", EventCallback.Factory.Create<int>(this, value => SpeechVolume = value));
+                            form.AddAttribute(78, "ValueExpression", (Expression<Func<int>>)(() => SpeechVolume));
                             form.CloseComponent();
 
                             form.OpenComponent<RadzenStack>(80);
@@ -179,7 +179,7 @@ public class Anyspeech : ComponentBase
                                 // multiplier. For example, 10 renders as x1.0 and the range 0..20
                                 // gives x0.0 to x2.0. F1 formatting follows the current culture,
                                 // so the decimal separator can differ by device locale.
-                                row.AddContent(87, (Slider3 * 0.1).ToString("F1"));
+                                row.AddContent(87, (SpeechSpeed * 0.1).ToString("F1"));
                                 row.CloseElement();
                             }));
                             form.CloseComponent();
@@ -189,9 +189,9 @@ public class Anyspeech : ComponentBase
                             // The maximum of 20 is what caps the displayed speed at 2.0. Changing
                             // this value changes the top multiplier accordingly.
                             form.AddAttribute(92, "Max", 20m);
-                            form.AddAttribute(93, "Value", Slider3);
-                            form.AddAttribute(94, "ValueChanged", EventCallback.Factory.Create<int>(this, value => Slider3 = value));
-                            form.AddAttribute(95, "ValueExpression", (Expression<Func<int>>)(() => Slider3));
+                            form.AddAttribute(93, "Value", SpeechSpeed);
+                            form.AddAttribute(94, "ValueChanged", EventCallback.Factory.Create<int>(this, value => SpeechSpeed = value));
+                            form.AddAttribute(95, "ValueExpression", (Expression<Func<int>>)(() => SpeechSpeed));
                             form.CloseComponent();
 
                             form.AddMarkupContent(97, "<div>当前选中的语音风格</div>");
@@ -442,12 +442,12 @@ public class Anyspeech : ComponentBase
                                             // These values come from the live slider fields rather
                                             // than from the clip itself, so every card changes as
                                             // the sliders move.
-                                            settings.AddContent(238, Slider);
+                                            settings.AddContent(238, SpeechPitch);
                                             settings.AddContent(239, " / 100");
                                             settings.CloseElement();
                                             settings.OpenElement(241, "div");
                                             settings.AddMarkupContent(242, "音量 ");
-                                            settings.AddContent(243, Slider2);
+                                            settings.AddContent(243, SpeechVolume);
                                             settings.AddContent(244, " / 100");
                                             settings.CloseElement();
                                             settings.OpenElement(246, "div");
@@ -455,7 +455,7 @@ public class Anyspeech : ComponentBase
                                             // This uses the same tenths-to-multiplier conversion
                                             // as the speed label above, so the two displays always
                                             // agree.
-                                            settings.AddContent(248, (Slider3 * 0.1).ToString("F1"));
+                                            settings.AddContent(248, (SpeechSpeed * 0.1).ToString("F1"));
                                             settings.AddContent(249, "x");
                                             settings.CloseElement();
                                         }));
@@ -832,10 +832,10 @@ public class Anyspeech : ComponentBase
     /// <summary>
     /// Pitch and volume both start at 50 on a 0..100 scale.
     /// </summary>
-    int Slider = 50;
-    int Slider2 = 50;
+    int SpeechPitch = 50;
+    int SpeechVolume = 50;
     /// <summary>
     /// The initial value of 10 on the tenths scale makes the starting speed x1.0.
     /// </summary>
-    int Slider3 = 10;
+    int SpeechSpeed = 10;
 }

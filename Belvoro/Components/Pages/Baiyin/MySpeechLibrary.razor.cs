@@ -373,9 +373,9 @@ namespace Belvoro.Components.Pages.Baiyin
         /// These are starting slider values. The first two start at the midpoint 50, and the third
         /// starts lower at 10.
         /// </summary>
-        private int Slider = 50;
-        private int Slider2 = 50;
-        private int Slider3 = 10;
+        private int SpeechPitch = 50;
+        private int SpeechVolume = 50;
+        private int SpeechSpeed = 10;
         /// <summary>
         /// These are the default selection before any tap. activeName, activeTone and
         /// activeLanguage match the second voice of each group.

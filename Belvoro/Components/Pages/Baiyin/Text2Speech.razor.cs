@@ -115,11 +115,11 @@ public partial class Text2Speech : ComponentBase
     /// </summary>
     public bool IsCreating = false;
 
-    private int Slider = 50;
+    private int SpeechPitch = 50;
 
-    private int Slider2 = 50;
+    private int SpeechVolume = 50;
 
-    private int Slider3 = 10;
+    private int SpeechSpeed = 10;
 
 
     /// <summary>
