@@ -37,7 +37,7 @@ public class AnychatTests : AppTestContext
     private static void OpenDatabase(IRenderedComponent<Components.Layout.MainLayout> cut)
         => Eventually(() =>
         {
-            if (cut.FindComponent<LoadAnyChatSessionSideContentComponent>().Instance.IsMysql)
+            if (cut.FindComponent<LoadAnyChatSessionSideContentComponent>().Instance.IsMyDatabaseOpen)
                 IconButton(cut, "close").Click();
             cut.FindAll("button").First(b => b.TextContent.EndsWith("我的数据库")).Click();
             Assert.NotEmpty(cut.FindAll(".rz-panel.rz-p-2"));
@@ -81,7 +81,7 @@ public class AnychatTests : AppTestContext
     {
         SignIn("13900000030");
         Server.Client.GenerateQianwenCompletionAsync(new GetAIChatCompletionJsonRequest { AccessToken = StoreRoot.StoreUser.accessToken, Model = "gpt-3.5-turbo", Prompt = "已保存" }).Wait();
-        var side = Render<LoadAnyChatSessionSideContentComponent>(p => p.Add(c => c.IsMysql, true));
+        var side = Render<LoadAnyChatSessionSideContentComponent>(p => p.Add(c => c.IsMyDatabaseOpen, true));
         side.WaitForAssertion(() => Assert.Single(side.FindAll(".rz-panel.rz-p-2")), Wait);
     }
 

@@ -113,8 +113,8 @@ namespace Belvoro.Components.Pages.Baida
         private Guid Cache_currentSession = Guid.Empty;
         private List<AIChatCompletionMessageJsonObject> currentSession = new List<AIChatCompletionMessageJsonObject>();
         public bool volume = true;
-        private bool IsMysql = false;
-        private bool IsJust = false;
+        private bool IsMyDatabaseOpen = false;
+        private bool IsSettingsOpen = false;
         private bool isDisabled;
 
         /// <summary>
@@ -269,7 +269,7 @@ namespace Belvoro.Components.Pages.Baida
                                 column.OpenComponent<RadzenButton>(31);
                                 column.AddAttribute(32, "class", "w-100");
                                 column.AddAttribute(33, "Shade", Shade.Lighter);
-                                column.AddAttribute(34, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, () => updata(item)));
+                                column.AddAttribute(34, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, () => SelectTemplate(item)));
                                 column.AddAttribute(35, "Text", item);
                                 column.AddAttribute(36, "Style", "white-space: nowrap;");
                                 column.AddAttribute(37, "Icon", "list");
@@ -288,7 +288,7 @@ namespace Belvoro.Components.Pages.Baida
                                 column.AddAttribute(43, "Style", "text-align:left");
                                 column.AddAttribute(44, "class", "w-100");
                                 column.AddAttribute(45, "Shade", Shade.Lighter);
-                                column.AddAttribute(46, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, () => updata(item)));
+                                column.AddAttribute(46, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, () => SelectTemplate(item)));
                                 column.AddAttribute(47, "Icon", "");
                                 column.AddAttribute(48, "ButtonStyle", ButtonStyle.Secondary);
                                 column.AddAttribute(49, "ChildContent", (RenderFragment)(content =>
@@ -312,7 +312,7 @@ namespace Belvoro.Components.Pages.Baida
         }
 
         /// <summary>
-        /// Back on the group level, the group names are rebuilt, because updata replaced
+        /// Back on the group level, the group names are rebuilt, because SelectTemplate replaced
         /// TemplateStringList with one group's prompts.
         /// </summary>
         private void showTemplate()
@@ -327,7 +327,7 @@ namespace Belvoro.Components.Pages.Baida
         /// that group's prompts. On the prompt level, the click copies the chosen prompt into the
         /// input.
         /// </summary>
-        private async void updata(string name)
+        private async void SelectTemplate(string name)
         {
             if (!TemplateLevel)
             {
@@ -406,33 +406,33 @@ namespace Belvoro.Components.Pages.Baida
 
 
         /// <summary>
-        /// The side component calls this through IsMysqlChanged to leave its database view. That
+        /// The side component calls this through IsMyDatabaseOpenChanged to leave its database view. That
         /// brings back the conversation or welcome area and re-enables the buttons bound to
-        /// IsMysql.
+        /// IsMyDatabaseOpen.
         /// </summary>
-        private void IsMysqlChanged()
+        private void IsMyDatabaseOpenChanged()
         {
-            IsMysql = false;
+            IsMyDatabaseOpen = false;
         }
 
 
         /// <summary>
         /// This switches to the database view. The conversation view and welcome cards hide while
-        /// IsMysql is set.
+        /// IsMyDatabaseOpen is set.
         /// </summary>
-        private void opensql()
+        private void OpenMyDatabase()
         {
-            IsMysql = true;
+            IsMyDatabaseOpen = true;
         }
 
-        private void IsJustClose()
+        private void CloseSettings()
         {
-            IsJust = false;
+            IsSettingsOpen = false;
         }
 
         private void OnSpecificationSubmitClick()
         {
-            IsJust = false;
+            IsSettingsOpen = false;
         }
 
 
@@ -481,7 +481,7 @@ namespace Belvoro.Components.Pages.Baida
                     AdditionalContentDetection = new[] { "HUAWEI", "CUSTOM" }
                 };
 
-                var Currentrequest = new GetAIChatCompletionJsonRequest
+                var currentRequest = new GetAIChatCompletionJsonRequest
                 {
                     AccessToken = StoreRoot.StoreUser.accessToken,
                     WorkspaceCode = StoreRoot.StoreUser.workspaceCode,
@@ -498,8 +498,8 @@ namespace Belvoro.Components.Pages.Baida
                 {
                     // An empty cached session id means no conversation exists yet, so the request
                     // without a PurposeId is sent; once a reply assigns an id, every later turn
-                    // goes out as Currentrequest carrying that id.
-                    var response = await StoreRoot.sdk.GenerateQianwenCompletionAsync(Cache_currentSession == Guid.Empty? request: Currentrequest).ConfigureAwait(true);
+                    // goes out as currentRequest carrying that id.
+                    var response = await StoreRoot.sdk.GenerateQianwenCompletionAsync(Cache_currentSession == Guid.Empty? request: currentRequest).ConfigureAwait(true);
 
 
                     new axios(response.StatusCode).then(async () =>
@@ -515,7 +515,7 @@ namespace Belvoro.Components.Pages.Baida
                         input = "";
 
                         // From here on, the session counts as saved, and the next SendAsync takes
-                        // the Currentrequest path.
+                        // the currentRequest path.
                         Cache_currentSession = response.PurposeId;
                         // The placeholder added before the request is always the last item, so the
                         // reply replaces it in place and the list keeps one entry per question.
@@ -686,7 +686,7 @@ namespace Belvoro.Components.Pages.Baida
                             tools.AddAttribute(37, "Shade", Shade.Lighter);
                             tools.AddAttribute(38, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, showTemplate));
                             // The template button is disabled while the database view is open.
-                            tools.AddAttribute(39, "Disabled", IsMysql);
+                            tools.AddAttribute(39, "Disabled", IsMyDatabaseOpen);
                             tools.AddAttribute(40, "Text", "选择模板");
                             tools.AddAttribute(41, "Style", "white-space: nowrap;");
                             tools.AddAttribute(42, "Icon", "dashboard");
@@ -746,8 +746,8 @@ namespace Belvoro.Components.Pages.Baida
 
                     column.OpenComponent<LoadAnyChatSessionSideContentComponent>(9);
                     column.AddAttribute(10, "oldSessionChanged", EventCallback.Factory.Create<(Guid purposeId, List<AIChatCompletionMessageJsonObject> session)>(this, oldSessionChanged));
-                    column.AddAttribute(11, "IsMysql", IsMysql);
-                    column.AddAttribute(12, "IsMysqlChanged", EventCallback.Factory.Create(this, IsMysqlChanged));
+                    column.AddAttribute(11, "IsMyDatabaseOpen", IsMyDatabaseOpen);
+                    column.AddAttribute(12, "IsMyDatabaseOpenChanged", EventCallback.Factory.Create(this, IsMyDatabaseOpenChanged));
                     // This reference is used by SendAsync to refresh the saved-session list after
                     // the first turn of a new conversation.
                     column.AddComponentReferenceCapture(13, component => loadAnyChatSessionSideContentComponent = (LoadAnyChatSessionSideContentComponent)component);
@@ -756,7 +756,7 @@ namespace Belvoro.Components.Pages.Baida
                     // The conversation view needs a started session, the database view off and the
                     // settings panel closed. When it is not rendered,
                     // AnyChatRequestContentComponentRef keeps its last captured value.
-                    if (!IsNewSession && !IsMysql && !IsJust)
+                    if (!IsNewSession && !IsMyDatabaseOpen && !IsSettingsOpen)
                     {
                         column.OpenComponent<AnyChatRequestContentComponent>(14);
                         column.AddAttribute(15, "currentSession", currentSession);
@@ -783,9 +783,9 @@ namespace Belvoro.Components.Pages.Baida
             builder.AddAttribute(2, "JustifyContent", JustifyContent.Start);
             builder.AddAttribute(3, "Orientation", Orientation.Vertical);
             builder.AddAttribute(4, "Gap", "0");
-            // The settings panel is shown only while IsJust is true. Closing it or pressing the
+            // The settings panel is shown only while IsSettingsOpen is true. Closing it or pressing the
             // confirm button both just clear that flag.
-            builder.AddAttribute(5, "Visible", IsJust);
+            builder.AddAttribute(5, "Visible", IsSettingsOpen);
             builder.AddAttribute(6, "class", "w-100 p-4 rz-panel background-color-catskill-white-100 rz-my-4");
             builder.AddAttribute(7, "ChildContent", (RenderFragment)(panel =>
             {
@@ -803,7 +803,7 @@ namespace Belvoro.Components.Pages.Baida
                     header.AddAttribute(18, "class", "rz-my-0");
                     header.CloseComponent();
                     header.OpenComponent<RadzenButton>(19);
-                    header.AddAttribute(20, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, args => IsJustClose()));
+                    header.AddAttribute(20, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, args => CloseSettings()));
                     header.AddAttribute(21, "Variant", Variant.Text);
                     header.AddAttribute(22, "Shade", Shade.Light);
                     header.AddAttribute(23, "Icon", "close");
@@ -1021,7 +1021,7 @@ namespace Belvoro.Components.Pages.Baida
             builder.AddAttribute(5, "Wrap", FlexWrap.Wrap);
             // The welcome cards show only for a conversation that has not started and while the
             // database view is closed. This mirrors the condition on the conversation view.
-            builder.AddAttribute(6, "Visible", IsNewSession && !IsMysql);
+            builder.AddAttribute(6, "Visible", IsNewSession && !IsMyDatabaseOpen);
             builder.AddAttribute(7, "class", "w-100 h-100 rz-mt-4");
             builder.AddAttribute(8, "ChildContent", (RenderFragment)(welcome =>
             {
@@ -1370,10 +1370,10 @@ namespace Belvoro.Components.Pages.Baida
 
                 toolbar.OpenComponent<RadzenButton>(35);
                 toolbar.AddAttribute(36, "Shade", Shade.Lighter);
-                toolbar.AddAttribute(37, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, opensql));
+                toolbar.AddAttribute(37, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, OpenMyDatabase));
                 // The database button disables itself while that view is open, and the side
-                // component's IsMysqlChanged callback re-enables it.
-                toolbar.AddAttribute(38, "Disabled", IsMysql);
+                // component's IsMyDatabaseOpenChanged callback re-enables it.
+                toolbar.AddAttribute(38, "Disabled", IsMyDatabaseOpen);
                 toolbar.AddAttribute(39, "Text", Miniwindow ? "" : "我的数据库");
                 toolbar.AddAttribute(40, "Style", "white-space: nowrap;");
                 toolbar.AddAttribute(41, "Icon", "list");

@@ -18,7 +18,7 @@ namespace Belvoro.Components.Pages.Components
 {
 	/// <summary>
 	/// Side panel listing the signed-in user's saved chat sessions as clickable cards; the panel
-	/// shows only while IsMysql is true.
+	/// shows only while IsMyDatabaseOpen is true.
 	/// </summary>
 	public class LoadAnyChatSessionSideContentComponent : ComponentBase
 	{
@@ -32,10 +32,10 @@ namespace Belvoro.Components.Pages.Components
 		private AIChatCompletionPurposeSimplifiedJsonObject[]? Chats;
 
 		[Parameter]
-		public bool IsMysql { get; set; } = false;
+		public bool IsMyDatabaseOpen { get; set; } = false;
 
 		[Parameter]
-		public EventCallback IsMysqlChanged { get; set; }
+		public EventCallback IsMyDatabaseOpenChanged { get; set; }
 
 		[Parameter]
 		public EventCallback<(System.Guid, List<AIChatCompletionMessageJsonObject>)> oldSessionChanged { get; set; }
@@ -48,7 +48,7 @@ namespace Belvoro.Components.Pages.Components
 		{
 			builder.OpenComponent<RadzenStack>(0);
 			builder.AddComponentParameter(1, "AlignItems", AlignItems.Center);
-			builder.AddComponentParameter(2, "Visible", IsMysql);
+			builder.AddComponentParameter(2, "Visible", IsMyDatabaseOpen);
 			builder.AddComponentParameter(3, "JustifyContent", JustifyContent.SpaceBetween);
 			builder.AddComponentParameter(4, "Orientation", Orientation.Vertical);
 			builder.AddComponentParameter(5, "Gap", "0");
@@ -171,12 +171,12 @@ namespace Belvoro.Components.Pages.Components
 		}
 
 		/// <summary>
-		/// async void, so exceptions from the parent's IsMysqlChanged handler are not observable by
+		/// async void, so exceptions from the parent's IsMyDatabaseOpenChanged handler are not observable by
 		/// callers.
 		/// </summary>
 		private async void close()
 		{
-			await this.IsMysqlChanged.InvokeAsync();
+			await this.IsMyDatabaseOpenChanged.InvokeAsync();
 
 		}
 		/// <summary>
