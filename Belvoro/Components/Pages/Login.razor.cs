@@ -32,16 +32,16 @@ namespace Belvoro.Components.Pages
         public string buttonTitle = "登录";
         public string PhoneVerifyName = "获取";
         /// <summary>
-        /// Only one entry exists, and CardId starts at 1 so the dropdown opens with "+86" selected.
+        /// Only one entry exists, and CallingCodeId starts at 1 so the dropdown opens with "+86" selected.
         /// </summary>
-        List<CreditCard> cards = new List<CreditCard>() { 
-            new CreditCard(){ CardId = 1, CardNr = "+86" },
+        List<CallingCode> callingCodes = new List<CallingCode>() { 
+            new CallingCode(){ CodeId = 1, Code = "+86" },
         };
-        public int CardId = 1;
-        public class CreditCard
+        public int CallingCodeId = 1;
+        public class CallingCode
         {
-            public int CardId { get; set; }
-            public string CardNr { get; set; }
+            public int CodeId { get; set; }
+            public string Code { get; set; }
         }
         public class HttpClientFactory : IHttpClientFactory
         {
@@ -53,8 +53,8 @@ namespace Belvoro.Components.Pages
                 return new HttpClient();
             }
         }
-        Order order = new Order();
-        public class Order
+        Credentials credentials = new Credentials();
+        public class Credentials
         {
             public string phoneNumber { get; set; }
             public string phoneVerify { get; set; }
@@ -94,7 +94,7 @@ namespace Belvoro.Components.Pages
             {
                 var data = new RenewVerificationCodeJsonRequest
                 {
-                    PhoneNumber = "+86" + order.phoneNumber,
+                    PhoneNumber = "+86" + credentials.phoneNumber,
                     Purpose = "VerificationCode"
                 };
                 response = await sdk.RenewVerificationCodeAsync(data);
@@ -103,7 +103,7 @@ namespace Belvoro.Components.Pages
             {
                 var data = new RenewUserTokenJsonRequest
                 {
-                    PhoneNumber = "+86" + order.phoneNumber,
+                    PhoneNumber = "+86" + credentials.phoneNumber,
                     Purpose = "VerificationCode"
                 };
                 response = await sdk.RegenerateResetPasswordTokenAsync(data);
@@ -130,7 +130,7 @@ namespace Belvoro.Components.Pages
                         isPhoneVerifyDisabled = false;
                         // An expired countdown also wipes the typed SMS code, so a code older than
                         // the countdown is never submitted with the form.
-                        order.phoneVerify = "";
+                        credentials.phoneVerify = "";
                     }
                     else
                     {
@@ -154,7 +154,7 @@ namespace Belvoro.Components.Pages
             await Task.Run(async () =>
             {
                 // Register and reset need the repeated password to match before anything is sent.
-                if (loginform != "登录" && order.pwd != order.pwd2)
+                if (loginform != "登录" && credentials.pwd != credentials.pwd2)
                 {
                     NotificationService?.Notify(new NotificationMessage() { Severity = NotificationSeverity.Info, Summary = buttonTitle, Detail = "两次输入的密码不一致", Duration = 4000 });
                     return;
@@ -181,8 +181,8 @@ namespace Belvoro.Components.Pages
                         await InvokeAsync(StateHasChanged);
                         var data = new PasswordTokenJsonRequest
                         {
-                            Email = "+86" + order.phoneNumber,
-                            Password = order.pwd
+                            Email = "+86" + credentials.phoneNumber,
+                            Password = credentials.pwd
                         };
 
 
@@ -198,10 +198,10 @@ namespace Belvoro.Components.Pages
                             StoreUser.userCode = loginResponse.UserProfile.UserCode;
                             StoreUser.workspaceCode = loginResponse.TeamProfiles.First().WorkspaceCode;
                             StoreUser.accessToken = loginResponse.AccessToken;
-                            StoreUser.phone = order.phoneNumber;
+                            StoreUser.phone = credentials.phoneNumber;
                             // Only this in-memory copy keeps the password; the stored JSON below
                             // gets null in its place.
-                            StoreUser.pwd = order.pwd;
+                            StoreUser.pwd = credentials.pwd;
                             StoreUser.startTime = DateTime.Now;
                             // Keep the password aside before clearing it; the finally below relies
                             // on this copy.
@@ -244,22 +244,22 @@ namespace Belvoro.Components.Pages
                         isbusySubmit = true;
                         var registerData = new RegisterJsonRequest
                         {
-                            PhoneNumber = "+86" + order.phoneNumber,
-                            AccountName = "86" + order.phoneNumber,
-                            Password = order.pwd,
-                            SMSVerificationCode = order.phoneVerify,
+                            PhoneNumber = "+86" + credentials.phoneNumber,
+                            AccountName = "86" + credentials.phoneNumber,
+                            Password = credentials.pwd,
+                            SMSVerificationCode = credentials.phoneVerify,
                             Source = default(Com.Lanmevan.Foundation.BaseTypes.Enums.AccountSourceKind),
                         };
-                        var RegisterResponse = sdk.RegisterWithSMSVerificationCodeAsync(registerData).Result;
-                        new common.axios(RegisterResponse.StatusCode).then(() =>
+                        var registerResponse = sdk.RegisterWithSMSVerificationCodeAsync(registerData).Result;
+                        new common.axios(registerResponse.StatusCode).then(() =>
                         {
-                            NotificationService?.Notify(new NotificationMessage() { Severity = NotificationSeverity.Info, Summary = "注册成功", Detail = RegisterResponse?.StatusDescription ?? "请登录账号", Duration = 4000 });
+                            NotificationService?.Notify(new NotificationMessage() { Severity = NotificationSeverity.Info, Summary = "注册成功", Detail = registerResponse?.StatusDescription ?? "请登录账号", Duration = 4000 });
                             // After registering, the user is sent back to the login form rather
                             // than signed in.
                             switchForm("登录");
                         }).Catch(() =>
                         {
-                            NotificationService?.Notify(new NotificationMessage() { Severity = NotificationSeverity.Info, Summary = "注册失败", Detail = RegisterResponse?.StatusDescription ?? "请求失败", Duration = 4000 });
+                            NotificationService?.Notify(new NotificationMessage() { Severity = NotificationSeverity.Info, Summary = "注册失败", Detail = registerResponse?.StatusDescription ?? "请求失败", Duration = 4000 });
 
                         });
                         break;
@@ -267,9 +267,9 @@ namespace Belvoro.Components.Pages
                         isbusySubmit = true;
                         var resetPwdData = new ResetPasswordJsonRequest
                         {
-                            PhoneNumber = "+86" + order.phoneNumber,
-                            Password = order.pwd,
-                            Token = order.phoneVerify
+                            PhoneNumber = "+86" + credentials.phoneNumber,
+                            Password = credentials.pwd,
+                            Token = credentials.phoneVerify
                         };
                         var response = sdk.ResetPasswordWithMobileAsync(resetPwdData).Result;
                         new common.axios(response.StatusCode).then(() =>
@@ -543,16 +543,16 @@ namespace Belvoro.Components.Pages
                     col.OpenComponent<RadzenDropDown<int>>(18);
                     col.AddAttribute(19, "AllowClear", true);
                     col.AddAttribute(20, "Placeholder", "Select something");
-                    col.AddAttribute(21, "Data", cards);
+                    col.AddAttribute(21, "Data", callingCodes);
                     col.AddAttribute(22, "Style", "width: 100%;");
-                    col.AddAttribute(23, "TextProperty", "CardNr");
-                    col.AddAttribute(24, "ValueProperty", "CardId");
-                    col.AddAttribute(25, "Name", "CardId");
-                    col.AddAttribute(26, "Value", CardId);
-                    col.AddAttribute(27, "ValueChanged", EventCallback.Factory.Create<int>(this, (int value) => CardId = value));
+                    col.AddAttribute(23, "TextProperty", "Code");
+                    col.AddAttribute(24, "ValueProperty", "CodeId");
+                    col.AddAttribute(25, "Name", "CallingCodeId");
+                    col.AddAttribute(26, "Value", CallingCodeId);
+                    col.AddAttribute(27, "ValueChanged", EventCallback.Factory.Create<int>(this, (int value) => CallingCodeId = value));
                     // Radzen binds the input through ValueExpression as well as Value and
                     // ValueChanged, so all three must name the same member.
-                    col.AddAttribute(28, "ValueExpression", (Expression<Func<int>>)(() => CardId));
+                    col.AddAttribute(28, "ValueExpression", (Expression<Func<int>>)(() => CallingCodeId));
                     col.CloseComponent();
                 }));
                 phoneRow.CloseComponent();
@@ -564,9 +564,9 @@ namespace Belvoro.Components.Pages
                     col.AddAttribute(33, "class", "w-100");
                     col.AddAttribute(34, "Name", "phoneNumber");
                     col.AddAttribute(35, "Placeholder", "请输入您的手机号码");
-                    col.AddAttribute(36, "Value", order.phoneNumber);
-                    col.AddAttribute(37, "ValueChanged", EventCallback.Factory.Create<string>(this, (string value) => order.phoneNumber = value));
-                    col.AddAttribute(38, "ValueExpression", (Expression<Func<string>>)(() => order.phoneNumber));
+                    col.AddAttribute(36, "Value", credentials.phoneNumber);
+                    col.AddAttribute(37, "ValueChanged", EventCallback.Factory.Create<string>(this, (string value) => credentials.phoneNumber = value));
+                    col.AddAttribute(38, "ValueExpression", (Expression<Func<string>>)(() => credentials.phoneNumber));
                     col.CloseComponent();
                 }));
                 phoneRow.CloseComponent();
@@ -588,9 +588,9 @@ namespace Belvoro.Components.Pages
                         col.AddAttribute(47, "class", "w-100");
                         col.AddAttribute(48, "Placeholder", "短信验证码");
                         col.AddAttribute(49, "Name", "Address1");
-                        col.AddAttribute(50, "Value", order.phoneVerify);
-                        col.AddAttribute(51, "ValueChanged", EventCallback.Factory.Create<string>(this, (string value) => order.phoneVerify = value));
-                        col.AddAttribute(52, "ValueExpression", (Expression<Func<string>>)(() => order.phoneVerify));
+                        col.AddAttribute(50, "Value", credentials.phoneVerify);
+                        col.AddAttribute(51, "ValueChanged", EventCallback.Factory.Create<string>(this, (string value) => credentials.phoneVerify = value));
+                        col.AddAttribute(52, "ValueExpression", (Expression<Func<string>>)(() => credentials.phoneVerify));
                         col.CloseComponent();
                     }));
                     verifyRow.CloseComponent();
@@ -619,9 +619,9 @@ namespace Belvoro.Components.Pages
                 pwdStack.AddAttribute(67, "Placeholder", "请输入6位以上密码，建议8到20位包含数字及大小写字母的密码");
                 pwdStack.AddAttribute(68, "style", "width: 100%;");
                 pwdStack.AddAttribute(69, "Name", "pwd");
-                pwdStack.AddAttribute(70, "Value", order.pwd);
-                pwdStack.AddAttribute(71, "ValueChanged", EventCallback.Factory.Create<string>(this, (string value) => order.pwd = value));
-                pwdStack.AddAttribute(72, "ValueExpression", (Expression<Func<string>>)(() => order.pwd));
+                pwdStack.AddAttribute(70, "Value", credentials.pwd);
+                pwdStack.AddAttribute(71, "ValueChanged", EventCallback.Factory.Create<string>(this, (string value) => credentials.pwd = value));
+                pwdStack.AddAttribute(72, "ValueExpression", (Expression<Func<string>>)(() => credentials.pwd));
                 pwdStack.CloseComponent();
             }));
             form.CloseComponent();
@@ -637,9 +637,9 @@ namespace Belvoro.Components.Pages
                     pwd2Stack.AddAttribute(78, "Placeholder", "请再次输入密码");
                     pwd2Stack.AddAttribute(79, "style", "width: 100%;");
                     pwd2Stack.AddAttribute(80, "Name", "pwd2");
-                    pwd2Stack.AddAttribute(81, "Value", order.pwd2);
-                    pwd2Stack.AddAttribute(82, "ValueChanged", EventCallback.Factory.Create<string>(this, (string value) => order.pwd2 = value));
-                    pwd2Stack.AddAttribute(83, "ValueExpression", (Expression<Func<string>>)(() => order.pwd2));
+                    pwd2Stack.AddAttribute(81, "Value", credentials.pwd2);
+                    pwd2Stack.AddAttribute(82, "ValueChanged", EventCallback.Factory.Create<string>(this, (string value) => credentials.pwd2 = value));
+                    pwd2Stack.AddAttribute(83, "ValueExpression", (Expression<Func<string>>)(() => credentials.pwd2));
                     pwd2Stack.CloseComponent();
                 }));
                 form.CloseComponent();
