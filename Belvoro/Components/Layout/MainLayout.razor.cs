@@ -17,7 +17,7 @@ public class MainLayout : LayoutComponentBase
 	private const string Divider = "<div class=\"hr\" style=\"width:90%;margin:0 auto\"></div>";
 	private const string LayoutStyle = "<style>\r\n    .rz-menu:not(.rz-profile-menu) .rz-navigation-menu {\r\n        right: 0;\r\n    }\r\n\r\n    .rz-notification-message p {\r\n        width: 100%;\r\n    }\r\n    .hr {\r\n        border: 1px solid #dee2e6 !important;\r\n        border-width: 1px !important;\r\n    }\r\n</style>";
 
-	private bool sidebar2Expanded = true;
+	private bool sidebarExpanded = true;
 	[Inject]
 	private DialogService DialogService { get; set; }
 	[Inject]
@@ -52,8 +52,8 @@ public class MainLayout : LayoutComponentBase
 			layout.OpenComponent<RadzenSidebar>(2);
 			// Two-way binding: ExpandedChanged writes the sidebar's own toggles back into the
 			// field, so the header toggle and PanelMenuItem see the current state.
-			layout.AddAttribute(3, "Expanded", sidebar2Expanded);
-			layout.AddAttribute(4, "ExpandedChanged", EventCallback.Factory.Create<bool>(this, value => sidebar2Expanded = value));
+			layout.AddAttribute(3, "Expanded", sidebarExpanded);
+			layout.AddAttribute(4, "ExpandedChanged", EventCallback.Factory.Create<bool>(this, value => sidebarExpanded = value));
 			layout.AddAttribute(5, "ChildContent", (RenderFragment)RenderSidebar);
 			layout.CloseComponent();
 
@@ -79,7 +79,7 @@ public class MainLayout : LayoutComponentBase
 		builder.AddAttribute(5, "ChildContent", (RenderFragment)(stack =>
 		{
 			stack.OpenComponent<RadzenSidebarToggle>(0);
-			stack.AddAttribute(1, "Click", EventCallback.Factory.Create<EventArgs>(this, () => sidebar2Expanded = !sidebar2Expanded));
+			stack.AddAttribute(1, "Click", EventCallback.Factory.Create<EventArgs>(this, () => sidebarExpanded = !sidebarExpanded));
 			stack.CloseComponent();
 
 			stack.OpenComponent<RadzenImage>(2);
@@ -267,10 +267,10 @@ public class MainLayout : LayoutComponentBase
 	/// </summary>
 	public async void PanelMenuItem()
 	{
-		var str2 = await JS.InvokeAsync<int>("getPageWidth");
-		if (str2 < 1000)
+		var pageWidth = await JS.InvokeAsync<int>("getPageWidth");
+		if (pageWidth < 1000)
 		{
-			sidebar2Expanded = false;
+			sidebarExpanded = false;
 			// The state changes after an await, so the re-render goes through the component's
 			// dispatcher.
 			await InvokeAsync(StateHasChanged);
@@ -319,24 +319,24 @@ public class MainLayout : LayoutComponentBase
 	{
 		// Confirm returns a nullable bool that is null when the dialog is dismissed, so only an
 		// explicit OK continues; deletion needs a second OK below.
-		var result2 = await DialogService.Confirm("注销账号后将删除所有数据和字豆,并且无法再次使用此账号注册？", "注销账号", new ConfirmOptions()
+		var confirmed = await DialogService.Confirm("注销账号后将删除所有数据和字豆,并且无法再次使用此账号注册？", "注销账号", new ConfirmOptions()
 		{
 			OkButtonText = "确定",
 			CancelButtonText = "取消"
 		});
-		if (result2 == true)
+		if (confirmed == true)
 		{
-			var result3 = await DialogService.Confirm("注销账号后将删除所有数据和字豆,并且无法再次使用此账号注册，无法恢复数据！", "确定注销账号吗？", new ConfirmOptions()
+			var confirmedAgain = await DialogService.Confirm("注销账号后将删除所有数据和字豆,并且无法再次使用此账号注册，无法恢复数据！", "确定注销账号吗？", new ConfirmOptions()
 			{
 				OkButtonText = "确定",
 				CancelButtonText = "取消"
 			});
-			if (result3 == true)
+			if (confirmedAgain == true)
 			{
 				// DestroyAccount is awaited here, so the sign-out, the navigation and any notice
 				// that follow run on the component's dispatcher.
 				{
-					var o = await StoreRoot.sdk.DestroyAccount(new Com.Lanmevan.MobileQL.Entities.Protocols.Accounts.DestroyAccountRequest
+					var response = await StoreRoot.sdk.DestroyAccount(new Com.Lanmevan.MobileQL.Entities.Protocols.Accounts.DestroyAccountRequest
 					{
 						AccessToken = StoreRoot.StoreUser.accessToken,
 						UserCode = StoreRoot.StoreUser.userCode,
@@ -347,12 +347,12 @@ public class MainLayout : LayoutComponentBase
 					// On the success branch the session is cleared as in a normal logout;
 					// otherwise a notification shows the response's status description, or a
 					// fallback text if there is none.
-					new axios(o.StatusCode).then(async () =>
+					new axios(response.StatusCode).then(async () =>
 					{
 						exit();
 					}).Catch(() =>
 					{
-						NotificationService?.Notify(new NotificationMessage { Severity = NotificationSeverity.Info, Summary = "注销失败", Detail = o?.StatusDescription ?? "请求失败", Duration = 4000 });
+						NotificationService?.Notify(new NotificationMessage { Severity = NotificationSeverity.Info, Summary = "注销失败", Detail = response?.StatusDescription ?? "请求失败", Duration = 4000 });
 					});
 				}
 			}

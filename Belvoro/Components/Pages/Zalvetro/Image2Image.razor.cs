@@ -273,10 +273,10 @@ namespace Belvoro.Components.Pages.Zalvetro
             // A data URL has no comma before its payload, and base64 uses none, so index 1 is the
             // whole payload.
             var values = value.Split(",");
-            byte[] FImageBuffer = Convert.FromBase64String(values[1]);
+            byte[] imageBuffer = Convert.FromBase64String(values[1]);
             try
             {
-                if (FImageBuffer?.Length == 0)
+                if (imageBuffer?.Length == 0)
                 {
                     return;
                 }
@@ -284,8 +284,8 @@ namespace Belvoro.Components.Pages.Zalvetro
             catch (Exception)
             {
             }
-            var FScaleSize = Size.Empty;
-            var FNewSize = Size.Empty;
+            var scaleSize = Size.Empty;
+            var newSize = Size.Empty;
             // The dialog opens before the work starts, so a quick resize cannot close it before it
             // is shown; the decode and encode work runs off the UI thread while the spinner shows.
             var busyDialog = this.BusyDialog();
@@ -293,12 +293,12 @@ namespace Belvoro.Components.Pages.Zalvetro
             {
                 try
                 {
-                    using var source = SixLabors.ImageSharp.Image.Load(FImageBuffer);
+                    using var source = SixLabors.ImageSharp.Image.Load(imageBuffer);
                     var sourceSize = new Size(source.Width, source.Height);
-                    // Only FNewSize is used below. It is the target canvas chosen by
+                    // Only newSize is used below. It is the target canvas chosen by
                     // GetPreferredSize from the source dimensions.
-                    FScaleSize = StabilityAIStableDiffusionXLExtension.GetPreferredScaleSize(sourceSize);
-                    FNewSize = StabilityAIStableDiffusionXLExtension.GetPreferredSize(sourceSize);
+                    scaleSize = StabilityAIStableDiffusionXLExtension.GetPreferredScaleSize(sourceSize);
+                    newSize = StabilityAIStableDiffusionXLExtension.GetPreferredSize(sourceSize);
 
                     // BoxPad keeps the aspect ratio and fills the rest of the canvas with opaque
                     // white, centred. It shrinks a larger source but does not enlarge a smaller
@@ -308,7 +308,7 @@ namespace Belvoro.Components.Pages.Zalvetro
                     {
                         Mode = ResizeMode.BoxPad,
                         PadColor = SixLabors.ImageSharp.Color.FromRgba(255, 255, 255, 255),
-                        Size = new SixLabors.ImageSharp.Size(FNewSize.Width, FNewSize.Height),
+                        Size = new SixLabors.ImageSharp.Size(newSize.Width, newSize.Height),
                         Position = AnchorPositionMode.Center,
                     }));
 
@@ -327,10 +327,10 @@ namespace Belvoro.Components.Pages.Zalvetro
                     };
 
                     await source.SaveAsPngAsync(memStream, encoder);
-                    FImageBuffer = memStream.ToArray();
+                    imageBuffer = memStream.ToArray();
                     // A PNG prefix is put back so that ImageCreateImage can strip everything up to
                     // the first comma again.
-                    m_InitialStageImageAsBase64 = "data:image/png;base64," + Convert.ToBase64String(FImageBuffer);
+                    m_InitialStageImageAsBase64 = "data:image/png;base64," + Convert.ToBase64String(imageBuffer);
                     // Closing the dialog completes the awaited BusyDialog in OnChange.
                     DialogService.Close();
                 }

@@ -222,12 +222,12 @@ namespace Belvoro.Components.Pages.Zalvetro
             }
             // Expects a data URL of the form "prefix,base64". values[1] holds the upload's bytes.
             var values = value.Split(",");
-            byte[] FImageBuffer = Convert.FromBase64String(values[1]);
+            byte[] imageBuffer = Convert.FromBase64String(values[1]);
             try
             {
                 // An empty decoded buffer returns before the busy dialog is opened, so no dialog
                 // is left waiting for a Close.
-                if (FImageBuffer?.Length == 0)
+                if (imageBuffer?.Length == 0)
                 {
                     return;
                 }
@@ -236,8 +236,8 @@ namespace Belvoro.Components.Pages.Zalvetro
             {
             }
 
-            System.Drawing.Size FScaleSize = System.Drawing.Size.Empty;
-            System.Drawing.Size FNewSize = System.Drawing.Size.Empty;
+            System.Drawing.Size scaleSize = System.Drawing.Size.Empty;
+            System.Drawing.Size newSize = System.Drawing.Size.Empty;
             // This task is not awaited. BusyDialog opens a dialog that does not return until
             // Close is called, so every path inside the task, success or failure, has to call
             // DialogService.Close or the page stays blocked. The dialog opens before the task
@@ -249,17 +249,17 @@ namespace Belvoro.Components.Pages.Zalvetro
                 {
                     // Image.Load throws on data it cannot decode. The outer catch still closes the
                     // dialog.
-                    using var img = Image.Load(FImageBuffer);
+                    using var img = Image.Load(imageBuffer);
                     try
                     {
 
                         var size = new System.Drawing.Size(img.Width, img.Height);
-                        // FNewSize is the target canvas used by the resize below.
-                        FScaleSize = size.GetPreferredScaleSize();
-                        FNewSize = size.GetPreferredSize();
+                        // newSize is the target canvas used by the resize below.
+                        scaleSize = size.GetPreferredScaleSize();
+                        newSize = size.GetPreferredSize();
                         // BoxPad never crops and never enlarges. A smaller picture is centred on
                         // opaque white, and a larger one is shrunk with its aspect ratio kept and
-                        // then padded. The output is always exactly FNewSize. For example,
+                        // then padded. The output is always exactly newSize. For example,
                         // 1000x800 into 1152x896 gets 76px of white on the left and right and 48px
                         // on the top and bottom.
                         img.Mutate(x => x
@@ -267,7 +267,7 @@ namespace Belvoro.Components.Pages.Zalvetro
                                     {
                                         Mode = ResizeMode.BoxPad,
                                         PadColor = Color.FromRgba(255, 255, 255, 255),
-                                        Size = new SixLabors.ImageSharp.Size(FNewSize.Width, FNewSize.Height),
+                                        Size = new SixLabors.ImageSharp.Size(newSize.Width, newSize.Height),
                                         Position = AnchorPositionMode.Center
                                     })
                             );
@@ -284,10 +284,10 @@ namespace Belvoro.Components.Pages.Zalvetro
                             IgnoreMetadata = true,
                         };
                         await img.SaveAsPngAsync(result, pngEncoder);
-                        FImageBuffer = result.ToArray();
+                        imageBuffer = result.ToArray();
                         // A PNG prefix goes in front of the new PNG bytes. This replaces the value
                         // ValueChanged stored from the raw upload.
-                        this.m_InitialStageImageAsBase64 = $"data:image/png;base64,{Convert.ToBase64String(FImageBuffer)}";
+                        this.m_InitialStageImageAsBase64 = $"data:image/png;base64,{Convert.ToBase64String(imageBuffer)}";
                         DialogService.Close(null);
                     }catch (Exception ex)
                     {
