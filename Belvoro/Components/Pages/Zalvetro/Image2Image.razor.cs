@@ -57,7 +57,7 @@ namespace Belvoro.Components.Pages.Zalvetro
         /// Image strength as a whole percent from 0 to 100. It is divided by 100 when sent, so the
         /// default of 35 becomes 0.35.
         /// </summary>
-        private int Slider = 35;
+        private int ImageStrength = 35;
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
@@ -240,16 +240,16 @@ namespace Belvoro.Components.Pages.Zalvetro
                     // range matches the division by 100 in ImageCreateImage.
                     stack.AddAttribute(12, "Min", 0m);
                     stack.AddAttribute(13, "Max", 100m);
-                    stack.AddAttribute(14, "Value", Slider);
-                    stack.AddAttribute(15, "ValueChanged", EventCallback.Factory.Create<int>(this, value => Slider = value));
-                    stack.AddAttribute(16, "ValueExpression", (Expression<Func<int>>)(() => Slider));
+                    stack.AddAttribute(14, "Value", ImageStrength);
+                    stack.AddAttribute(15, "ValueChanged", EventCallback.Factory.Create<int>(this, value => ImageStrength = value));
+                    stack.AddAttribute(16, "ValueExpression", (Expression<Func<int>>)(() => ImageStrength));
                     stack.CloseComponent();
                     stack.OpenComponent<RadzenStack>(17);
                     stack.AddAttribute(18, "Orientation", Orientation.Horizontal);
                     stack.AddAttribute(19, "JustifyContent", JustifyContent.End);
                     stack.AddAttribute(20, "ChildContent", (RenderFragment)(percent =>
                     {
-                        percent.AddContent(21, Slider);
+                        percent.AddContent(21, ImageStrength);
                         percent.AddMarkupContent(22, " %");
                     }));
                     stack.CloseComponent();
@@ -401,7 +401,7 @@ namespace Belvoro.Components.Pages.Zalvetro
             requestJson.Prompt.InitImage = Convert.FromBase64String(values); //string到byte[]
             // The cast to float comes before the division. Integer division would turn every value
             // below 100 into 0.
-            requestJson.Prompt.ImageStrength = (float)this.Slider / 100;
+            requestJson.Prompt.ImageStrength = (float)ImageStrength / 100;
             try
             {
                 var res = await StoreRoot.sdk.StabilityAIStableDiffusionXLImage2ImageAsync(requestJson);
