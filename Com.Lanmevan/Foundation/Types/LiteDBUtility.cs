@@ -26,8 +26,7 @@ namespace Com.Lanmevan.Foundation.Types
                 Connection = LiteDB.ConnectionType.Shared,
                 Filename = databaseFilename
             };
-            LiteDB.ILiteDatabase database = new LiteDatabase(connectionString);
-            return database;
+            return new LiteDatabase(connectionString);
         }
         #endregion
 
