@@ -20,10 +20,6 @@ namespace Com.Lanmevan.MobileQL.Entities.DataModels.Accounts
             if (length <= 0)
                 return null;
 
-            var charset = new StringBuilder();
-            charset.Append(DIGIT_CHARSET);
-
-            var charsetAsStr = charset.ToString();
             var randomNumberBytes = new byte[length];
             System.Security.Cryptography.RandomNumberGenerator.Fill(randomNumberBytes);
             char[] identifier = new char[length];
@@ -31,8 +27,8 @@ namespace Com.Lanmevan.MobileQL.Entities.DataModels.Accounts
             {
                 // Each byte from 0 to 255 is reduced modulo 10 into the charset. For example, byte
                 // 203 gives index 3, which is the character '4'.
-                var index = randomNumberBytes[i] % charset.Length;
-                identifier[i] = charsetAsStr[index];
+                var index = randomNumberBytes[i] % DIGIT_CHARSET.Length;
+                identifier[i] = DIGIT_CHARSET[index];
             }
             return new string(identifier);
         }
