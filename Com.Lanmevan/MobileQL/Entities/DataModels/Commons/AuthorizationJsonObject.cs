@@ -85,7 +85,7 @@ namespace Com.Lanmevan.MobileQL.Entities.DataModels.Commons
             // Required lists may be separated by ASCII or full-width commas and semicolons; one
             // shared entry is enough to set a flag. Matching is exact and case-sensitive.
             this.m_HasAnyPermissionExists = (this.PermissionList?.Intersect(UserPermissionJsonObject.REQUIRED_PERMISSION_ALL.Split(new char[] { ',', ';', '，', '；' }, System.StringSplitOptions.RemoveEmptyEntries)).Any()) ?? false;
-            this.m_HasAdminPermissionExists = (this.PermissionList?.Intersect("MANAGER".Split(new char[] { ',', ';', '，', '；' }, System.StringSplitOptions.RemoveEmptyEntries)).Any()) ?? false;
+            this.m_HasAdminPermissionExists = (this.PermissionList?.Intersect(UserPermissionJsonObject.PERMISSION_ADMIN.Split(new char[] { ',', ';', '，', '；' }, System.StringSplitOptions.RemoveEmptyEntries)).Any()) ?? false;
             this.m_HasPlanningPermissionExists = (this.PermissionList?.Intersect(UserPermissionJsonObject.REQUIRED_PERMISSION_POST.Split(new char[] { ',', ';', '，', '；' }, System.StringSplitOptions.RemoveEmptyEntries)).Any()) ?? false;
             this.m_HasArticlePermissionExists = (this.PermissionList?.Intersect(UserPermissionJsonObject.REQUIRED_PERMISSION_POST_SUB.Split(new char[] { ',', ';', '，', '；' }, System.StringSplitOptions.RemoveEmptyEntries)).Any()) ?? false;
             this.m_HasTranslationPermissionExists = (this.PermissionList?.Intersect(UserPermissionJsonObject.REQUIRED_PERMISSION_POST_TRANSLATE.Split(new char[] { ',', ';', '，', '；' }, System.StringSplitOptions.RemoveEmptyEntries)).Any()) ?? false;
@@ -129,7 +129,7 @@ namespace Com.Lanmevan.MobileQL.Entities.DataModels.Commons
                 return false;
 
             // Admin means the exact role "MANAGER"; "manager" does not match.
-            return rolearr.Intersect("MANAGER".Split(',', System.StringSplitOptions.RemoveEmptyEntries)).Any();
+            return rolearr.Intersect(UserPermissionJsonObject.PERMISSION_ADMIN.Split(',', System.StringSplitOptions.RemoveEmptyEntries)).Any();
         }
 
         /// <summary>
